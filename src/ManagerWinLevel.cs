@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class ManagerWinLevel : MonoBehaviour
+{
+    public static ManagerWinLevel instance;
+    public GameObject panel;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void PanelShow()
+    {
+        // Each call creates a new panel copy at the origin, so two calls show two panels.
+        GameObject obj = Instantiate(panel, new Vector2(0, 0), Quaternion.identity);
+        obj.GetComponent<Animator>().Play("Show");
+        obj.GetComponent<Animator>().SetBool("isIdle", true);
+    }
+}
