@@ -105,7 +105,7 @@ public class Lift : MonoBehaviour
                         DoorAnimator.SetBool("IsOpened", false);
                     }
                     }).OnComplete(()=> {
-                    SceneLoader.Instance.SwitchToScene(Scenes.OculistCabinet, attentionTimeOnLoad: -1);
+                    SceneLoader.Instance.SwitchToScene(Scenes.OculistCabinet, override_duration: -1);
                     });
 
             });

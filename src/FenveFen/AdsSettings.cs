@@ -8,7 +8,7 @@ namespace FenveFen
         private const string providers_order_param = "PROVIDERS_ORDER";
 
 
-        private static AdNetwork[] providers_order = new AdNetwork[1] { AdNetwork.NEATPLUG };
+        private static AdNetwork[] providers_order = new AdNetwork[1] { AdNetwork.NeatPlug };
         private static Dictionary<ProviderParams, string> InitialParams = new Dictionary<ProviderParams, string>()
         {
             { ProviderParams.NEATPLUG_BANNER_ID, "ca-app-pub-3940256099942544/6300978111" },

@@ -6,7 +6,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using AdsInterop;
+using static FenveFen.AdsInterop;
 
 namespace FenveFen
 {

@@ -1,0 +1,55 @@
+// InitScene: the boot scene with the objects that live across scenes.
+using FenveFen;
+using RateMePlugin;
+using UnityEngine;
+using UnityEngine.UI;
+using static Make;
+
+static class InitSceneBuilder
+{
+	public static void Build()
+	{
+		Cam(0, 0, 5);
+
+		GameObject loader = Go("SceneLoader");
+		Image fade = Ui<Image>("FadeScreen", NewCanvas("FadeCanvas", loader.transform));
+		fade.color = Color.black;
+		fade.gameObject.AddComponent<CanvasGroup>().alpha = 0;
+		loader.AddComponent<SceneLoader>().fadeScreen = fade.gameObject;
+
+		Go("GoogleAnalytics").AddComponent<GoogleAnalytics>();
+		Go("AdsManager").AddComponent<AdsManager>();
+		Go("AdEventsListener").AddComponent<AdEventsListener>();
+		Go("ManagerGoogle").AddComponent<ManagerGoogle>();
+		BillingManager billing = Go("BillingManager").AddComponent<BillingManager>();
+
+		GameObject rate = Go("RateMeModule");
+		RateMeModule module = rate.AddComponent<RateMeModule>();
+		module.snd_en = Clip("rate_me_en");
+		module.snd_fr = Clip("rate_me_fr");
+		module.snd_pt = Clip("rate_me_pt");
+		module.snd_ru = Clip("rate_me_ru");
+		module.snd_sp = Clip("rate_me_sp");
+		RectTransform panel = Ui("RateMePanel", NewCanvas("RateMeCanvas", rate.transform), 0, 0, 1920, 1080);
+		panel.gameObject.AddComponent<PanelScript>();
+		panel.gameObject.SetActive(false);
+		module.rate_me_panel = panel.gameObject;
+		RectTransform dialogue = Img("Dialogue", panel, 0, 0, 900, 600);
+		for (int i = 1; i <= 5; i++)
+			Ui<StarScript>("Star" + i, dialogue, -300 + 150 * i - 150, 50).positive = i >= 4;
+		Ui<RateButtonScript>("RateButton", dialogue, 0, -200, 300, 100);
+		Img("CloseButton", dialogue, 400, 250).gameObject.AddComponent<CloseButton>();
+		Ui<TextScript>("Text", dialogue, 0, 200, 800, 100);
+
+		Go("UIController").AddComponent<UIController>();
+		Go("DifficultyController").AddComponent<DifficultyController>();
+		Go("ManagerMiniGame").AddComponent<ManagerMiniGame>();
+		Go("ManagerRewardedVideo").AddComponent<ManagerRewardedVideo>();
+		Go("KeyListener").AddComponent<KeyListener>();
+		Go("ScreenShotTaker").AddComponent<ScreenShotTaker>();
+		GameObject plashka = Go("Plashka_Controller");
+		Set(plashka.AddComponent<Plashka_Controller>(), "Plashka", Ui<Image>("Plashka", NewCanvas("PlashkaCanvas", plashka.transform), 0, -500, 320, 50));
+		Done();
+		billing.Init();
+	}
+}

@@ -1,0 +1,117 @@
+// Helpers the scene builders share: they make objects as a scene file holds them.
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+static class Make
+{
+	static readonly List<GameObject> roots = new List<GameObject>();
+
+	/// <summary>An object at a local position. Roots wait inactive until Done, so every field is set before Awake, as when a scene loads.</summary>
+	public static GameObject Go(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
+	{
+		GameObject g = new GameObject(name);
+		Place(g, parent);
+		g.transform.localPosition = new Vector3(x, y, z);
+		return g;
+	}
+
+	static void Place(GameObject g, Transform parent)
+	{
+		if (parent != null) {
+			g.transform.SetParent(parent, false);
+		} else {
+			g.SetActive(false);
+			roots.Add(g);
+		}
+	}
+
+	/// <summary>Wakes the scene: activates its roots in the order they were made.</summary>
+	public static void Done()
+	{
+		List<GameObject> all = new List<GameObject>(roots);
+		roots.Clear();
+		foreach (GameObject g in all) g.SetActive(true);
+	}
+
+	/// <summary>A UI element: a RectTransform at an anchored position with a size.</summary>
+	public static RectTransform Ui(string name, Transform parent, float x = 0, float y = 0, float w = 100, float h = 100)
+	{
+		GameObject g = new GameObject(name);
+		RectTransform r = g.AddComponent<RectTransform>();
+		Place(g, parent);
+		r.anchoredPosition = new Vector2(x, y);
+		r.sizeDelta = new Vector2(w, h);
+		return r;
+	}
+
+	public static RectTransform Img(string name, Transform parent, float x = 0, float y = 0, float w = 100, float h = 100)
+	{
+		RectTransform r = Ui(name, parent, x, y, w, h);
+		r.gameObject.AddComponent<Image>();
+		return r;
+	}
+
+	public static T Ui<T>(string name, Transform parent, float x = 0, float y = 0, float w = 100, float h = 100) where T : Component
+	{
+		return Ui(name, parent, x, y, w, h).gameObject.AddComponent<T>();
+	}
+
+	public static RectTransform NewCanvas(string name, Transform parent = null)
+	{
+		RectTransform r = Ui(name, parent, 0, 0, 1920, 1080);
+		r.gameObject.AddComponent<Canvas>();
+		return r;
+	}
+
+	/// <summary>A button with its click sound and the listener the inspector would hold.</summary>
+	public static Button Btn(string name, Transform parent, float x, float y, UnityAction click)
+	{
+		Button b = Img(name, parent, x, y).gameObject.AddComponent<Button>();
+		b.gameObject.AddComponent<ButtonClickSound>();
+		if (click != null) b.onClick.AddListener(click);
+		return b;
+	}
+
+	public static Text Label(string name, Transform parent, float x = 0, float y = 0)
+	{
+		return Ui<Text>(name, parent, x, y, 300, 60);
+	}
+
+	public static LanguageText Label(string name, Transform parent, LanguageText.AliasNames alias, float x = 0, float y = 0)
+	{
+		LanguageText t = Label(name, parent, x, y).gameObject.AddComponent<LanguageText>();
+		t.alias = alias;
+		return t;
+	}
+
+	public static Camera Cam(float x, float y, float size)
+	{
+		GameObject g = Go("Main Camera", null, x, y, -10);
+		g.tag = "MainCamera";
+		Camera c = g.AddComponent<Camera>();
+		c.orthographicSize = size;
+		return c;
+	}
+
+	/// <summary>A sprite object: blank art of the given size, so its bounds are right.</summary>
+	public static SpriteRenderer Art(string name, Transform parent, float x, float y, float w = 1, float h = 1)
+	{
+		SpriteRenderer s = Go(name, parent, x, y).AddComponent<SpriteRenderer>();
+		s.sprite = UnityEngine.Sprite.Create(null, new Rect(0, 0, w * 100, h * 100), new Vector2(0.5f, 0.5f), 100);
+		return s;
+	}
+
+	/// <summary>Sets a serialized field the code keeps private, as the scene file does.</summary>
+	public static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	public static AudioClip Clip(string name)
+	{
+		return Resources.Load<AudioClip>(name);
+	}
+}
