@@ -18,9 +18,10 @@ static class Program
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		string data = "data";
 		int seed = 1;
-		for (int i = 0; i + 1 < args.Length; i += 2) {
-			if (args[i] == "--data") data = args[i + 1];
-			else if (args[i] == "--seed") seed = int.Parse(args[i + 1]);
+		for (int i = 0; i < args.Length; i++) {
+			if (args[i] == "--data") data = args[++i];
+			else if (args[i] == "--seed") seed = int.Parse(args[++i]);
+			else if (args[i] == "--mobile") EngineHost.MobilePlatform = true;
 		}
 		Directory.CreateDirectory(data);
 		EngineHost.DataPath = data;
@@ -130,7 +131,7 @@ static class Program
 	static void Show(GameObject g)
 	{
 		EngineHost.Print($"[host] {g.name} active={g.activeInHierarchy} tag={g.tag} pos={P(g.transform.position)}" +
-			(g.transform is RectTransform r ? " anchored=" + P(r.anchoredPosition) : ""));
+			(g.transform is RectTransform r ? " anchored=" + Str(r.anchoredPosition) : ""));
 		foreach (Component c in g.GetComponents<Component>()) {
 			Type t = c.GetType();
 			List<string> s = new List<string>();
@@ -149,7 +150,8 @@ static class Program
 		UnityEngine.Object o => o ? o.name : "null",
 		string s => "\"" + s + "\"",
 		Vector3 p => P(p),
-		Vector2 p => P(p),
+		Vector2 p => $"({p.x:0.##}, {p.y:0.##})",
+		Quaternion q => P(q.eulerAngles),
 		IEnumerable e => "[" + string.Join(", ", e.Cast<object>().Select(Str)) + "]",
 		_ => v.ToString()
 	};

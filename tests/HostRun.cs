@@ -12,7 +12,8 @@ public static class HostRun
         return dir;
     }
 
-    public static string Play(string commands, string data = null, string options = "")
+    /// <param name="firebase">The JSON file Remote Config and the Database answer from (FIREBASE_DATA).</param>
+    public static string Play(string commands, string data = null, string options = "", string firebase = null)
     {
         data ??= NewDataFolder();
         var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Host.dll")}\" --data \"{data}\" {options}")
@@ -22,6 +23,7 @@ public static class HostRun
             RedirectStandardError = true,
             WorkingDirectory = AppContext.BaseDirectory,
         };
+        if (firebase != null) info.Environment["FIREBASE_DATA"] = firebase;
         using var process = Process.Start(info);
         var error = process.StandardError.ReadToEndAsync();
         var output = process.StandardOutput.ReadToEndAsync();

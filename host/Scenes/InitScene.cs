@@ -1,4 +1,5 @@
 // InitScene: the boot scene with the objects that live across scenes.
+using DG.Tweening;
 using FenveFen;
 using RateMePlugin;
 using UnityEngine;
@@ -13,7 +14,7 @@ static class InitSceneBuilder
 
 		GameObject loader = Go("SceneLoader");
 		Image fade = Ui<Image>("FadeScreen", NewCanvas("FadeCanvas", loader.transform));
-		fade.color = Color.black;
+		fade.color = new Color(0, 0, 0);
 		fade.gameObject.AddComponent<CanvasGroup>().alpha = 0;
 		loader.AddComponent<SceneLoader>().fadeScreen = fade.gameObject;
 
@@ -36,20 +37,21 @@ static class InitSceneBuilder
 		module.rate_me_panel = panel.gameObject;
 		RectTransform dialogue = Img("Dialogue", panel, 0, 0, 900, 600);
 		for (int i = 1; i <= 5; i++)
-			Ui<StarScript>("Star" + i, dialogue, -300 + 150 * i - 150, 50).positive = i >= 4;
+			Ui<StarScript>("Star" + i, dialogue, 150 * i - 450, 50).positive = i >= 4;
 		Ui<RateButtonScript>("RateButton", dialogue, 0, -200, 300, 100);
 		Img("CloseButton", dialogue, 400, 250).gameObject.AddComponent<CloseButton>();
 		Ui<TextScript>("Text", dialogue, 0, 200, 800, 100);
 
-		Go("UIController").AddComponent<UIController>();
-		Go("DifficultyController").AddComponent<DifficultyController>();
+		GameObject ui = Go("UIController");
+		ui.AddComponent<UIController>();
+		Go("DifficultyController", ui.transform).AddComponent<DifficultyController>();
 		Go("ManagerMiniGame").AddComponent<ManagerMiniGame>();
 		Go("ManagerRewardedVideo").AddComponent<ManagerRewardedVideo>();
 		Go("KeyListener").AddComponent<KeyListener>();
 		Go("ScreenShotTaker").AddComponent<ScreenShotTaker>();
 		GameObject plashka = Go("Plashka_Controller");
 		Set(plashka.AddComponent<Plashka_Controller>(), "Plashka", Ui<Image>("Plashka", NewCanvas("PlashkaCanvas", plashka.transform), 0, -500, 320, 50));
-		Done();
-		billing.Init();
+		// No script of the game calls Init: the boot starts billing once the scene is awake.
+		DOVirtual.DelayedCall(0, billing.Init);
 	}
 }

@@ -1,5 +1,6 @@
 // MainMenu: the surgery's door, the doctor at her desk, the menu and the settings.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using static Make;
@@ -21,7 +22,7 @@ static class MainMenuBuilder
 		EYES eyes = Go("Eyes", doctor.transform, 0, 1.5f).AddComponent<EYES>();
 		eyes.reference = Go("EyesCenter", eyes.transform).transform;
 		eyes.target = intro.pointer.transform;
-		eyes.Pupils = new System.Collections.Generic.List<Transform> {
+		eyes.Pupils = new List<Transform> {
 			Go("PupilR", eyes.transform, 0.3f, 0).transform, Go("PupilL", eyes.transform, -0.3f, 0).transform,
 			Go("AlignR", eyes.transform, 0.3f, 0).transform, Go("AlignL", eyes.transform, -0.3f, 0).transform };
 
@@ -68,6 +69,5 @@ static class MainMenuBuilder
 			t.gameObject.AddComponent<ButtonClickSound>();
 			t.gameObject.AddComponent<LangToggle>().lang = l;
 		}
-		Done();
 	}
 }

@@ -1,5 +1,4 @@
 // Helpers the scene builders share: they make objects as a scene file holds them.
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
@@ -7,33 +6,13 @@ using UnityEngine.UI;
 
 static class Make
 {
-	static readonly List<GameObject> roots = new List<GameObject>();
-
-	/// <summary>An object at a local position. Roots wait inactive until Done, so every field is set before Awake, as when a scene loads.</summary>
+	/// <summary>An object at a local position (the engine wakes a scene's objects once its builder is done).</summary>
 	public static GameObject Go(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
 	{
 		GameObject g = new GameObject(name);
-		Place(g, parent);
+		if (parent != null) g.transform.SetParent(parent, false);
 		g.transform.localPosition = new Vector3(x, y, z);
 		return g;
-	}
-
-	static void Place(GameObject g, Transform parent)
-	{
-		if (parent != null) {
-			g.transform.SetParent(parent, false);
-		} else {
-			g.SetActive(false);
-			roots.Add(g);
-		}
-	}
-
-	/// <summary>Wakes the scene: activates its roots in the order they were made.</summary>
-	public static void Done()
-	{
-		List<GameObject> all = new List<GameObject>(roots);
-		roots.Clear();
-		foreach (GameObject g in all) g.SetActive(true);
 	}
 
 	/// <summary>A UI element: a RectTransform at an anchored position with a size.</summary>
@@ -41,7 +20,7 @@ static class Make
 	{
 		GameObject g = new GameObject(name);
 		RectTransform r = g.AddComponent<RectTransform>();
-		Place(g, parent);
+		if (parent != null) g.transform.SetParent(parent, false);
 		r.anchoredPosition = new Vector2(x, y);
 		r.sizeDelta = new Vector2(w, h);
 		return r;
@@ -61,9 +40,7 @@ static class Make
 
 	public static RectTransform NewCanvas(string name, Transform parent = null)
 	{
-		RectTransform r = Ui(name, parent, 0, 0, 1920, 1080);
-		r.gameObject.AddComponent<Canvas>();
-		return r;
+		return Ui(name, parent, 0, 0, 1920, 1080);
 	}
 
 	/// <summary>A button with its click sound and the listener the inspector would hold.</summary>
@@ -75,14 +52,10 @@ static class Make
 		return b;
 	}
 
-	public static Text Label(string name, Transform parent, float x = 0, float y = 0)
-	{
-		return Ui<Text>(name, parent, x, y, 300, 60);
-	}
-
+	/// <summary>A text the strings table fills in.</summary>
 	public static LanguageText Label(string name, Transform parent, LanguageText.AliasNames alias, float x = 0, float y = 0)
 	{
-		LanguageText t = Label(name, parent, x, y).gameObject.AddComponent<LanguageText>();
+		LanguageText t = Ui<Text>(name, parent, x, y, 300, 60).gameObject.AddComponent<LanguageText>();
 		t.alias = alias;
 		return t;
 	}
@@ -100,7 +73,7 @@ static class Make
 	public static SpriteRenderer Art(string name, Transform parent, float x, float y, float w = 1, float h = 1)
 	{
 		SpriteRenderer s = Go(name, parent, x, y).AddComponent<SpriteRenderer>();
-		s.sprite = UnityEngine.Sprite.Create(null, new Rect(0, 0, w * 100, h * 100), new Vector2(0.5f, 0.5f), 100);
+		s.sprite = new Sprite(name, w, h);
 		return s;
 	}
 

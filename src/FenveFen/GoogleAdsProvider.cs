@@ -66,7 +66,7 @@ namespace FenveFen
 
 		string GetParam (ProviderParams param)
 		{
-			string val = string.Empty;
+			string val;
 			settings.TryGetValue (param, out val);
 			return val;
 		}
@@ -109,14 +109,19 @@ namespace FenveFen
 		}
 
 		/// <summary>
-		/// A new view, hidden until ShowBannerAd or ShowNativeAd shows it.
+		/// A new view, hidden until ShowBannerAd or ShowNativeAd shows it; none before Init or
+		/// without a unit ID.
 		/// </summary>
-		BannerView NewBannerView (BannerView old, string id, AdsInterop.AdSize ad_size)
+		BannerView NewBannerView (BannerView old, string id, AdsInterop.AdSize ad_size, EventHandler<EventArgs> loaded)
 		{
 			if (old != null) {
 				old.Destroy ();
 			}
+			if (request == null || string.IsNullOrEmpty (id)) {
+				return null;
+			}
 			BannerView view = new BannerView (id, new AdSize (ad_size.width, ad_size.height), AdPosition.Bottom);
+			view.OnAdLoaded += loaded;
 			view.Hide ();
 			return view;
 		}
@@ -142,12 +147,9 @@ namespace FenveFen
 
 		public void RefreshBannerAd (AdsInterop.AdPosition ad_pos, AdsInterop.AdSize ad_size)
 		{
-			if (request != null) {
-				banner_loaded = false;
-				banner = NewBannerView (banner, GetBannerID (), ad_size);
-				banner.OnAdLoaded += BannerLoaded;
-				banner.LoadAd (request);
-			}
+			banner_loaded = false;
+			banner = NewBannerView (banner, GetBannerID (), ad_size, BannerLoaded);
+			banner?.LoadAd (request);
 		}
 
 		void BannerLoaded (object sender, EventArgs args)
@@ -179,12 +181,9 @@ namespace FenveFen
 
 		public void RefreshNativeAd (AdsInterop.AdPosition ad_pos, AdsInterop.AdSize ad_size)
 		{
-			if (request != null) {
-				native_loaded = false;
-				native = NewBannerView (native, GetNativeID (), ad_size);
-				native.OnAdLoaded += NativeLoaded;
-				native.LoadAd (request);
-			}
+			native_loaded = false;
+			native = NewBannerView (native, GetNativeID (), ad_size, NativeLoaded);
+			native?.LoadAd (request);
 		}
 
 		void NativeLoaded (object sender, EventArgs args)
@@ -200,7 +199,11 @@ namespace FenveFen
 		#region Interstitial
 		void RequestInterstitial ()
 		{
-			interstitial = new InterstitialAd (GetInterstitialID ());
+			string id = GetInterstitialID ();
+			if (string.IsNullOrEmpty (id)) {
+				return;
+			}
+			interstitial = new InterstitialAd (id);
 			interstitial.OnAdLoaded += (sender, args) => OnInterstitialEvent?.Invoke (GetNetworkType (), true);
 			interstitial.OnAdOpening += InterstitialOpening;
 			interstitial.OnAdClosed += InterstitialClosed;
@@ -235,7 +238,11 @@ namespace FenveFen
 		#region Rewarded
 		void RequestRewarded ()
 		{
-			rewarded = new RewardedAd (GetRewardedID ());
+			string id = GetRewardedID ();
+			if (string.IsNullOrEmpty (id)) {
+				return;
+			}
+			rewarded = new RewardedAd (id);
 			rewarded.OnAdLoaded += (sender, args) => OnRewardedEvent?.Invoke (GetNetworkType (), true);
 			rewarded.OnAdOpening += RewardedOpening;
 			rewarded.OnUserEarnedReward += (sender, reward) => OnRewardedCompleted?.Invoke ();

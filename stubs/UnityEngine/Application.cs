@@ -91,12 +91,12 @@ namespace UnityEngine
 			typeof(T) == typeof(AudioClip) ? (T)(Object)new AudioClip(Path.GetFileName(path), 0) : Load(path) as T;
 	}
 
-	/// <summary>Only reached on Android: Java objects with nothing behind them.</summary>
+	/// <summary>Only reached on Android: Java objects with nothing behind them, but for DisplayMetrics' size (the screen's).</summary>
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public T GetStatic<T>(string fieldName) => Make<T>();
-		public T Get<T>(string fieldName) => Make<T>();
+		public T Get<T>(string fieldName) => fieldName == "widthPixels" ? (T)(object)Screen.width : fieldName == "heightPixels" ? (T)(object)Screen.height : Make<T>();
 		public T Call<T>(string methodName, params object[] args) => Make<T>();
 		public void Call(string methodName, params object[] args) { }
 		public void Dispose() { }

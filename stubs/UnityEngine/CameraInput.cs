@@ -11,7 +11,7 @@ namespace UnityEngine
 		public Color backgroundColor;
 
 		/// <summary>The first active, enabled camera tagged MainCamera.</summary>
-		public static Camera main => Engine.Live<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
+		public static Camera main => Engine.Live<Camera>(false).FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
 		public float aspect => (float)pixelWidth / pixelHeight;
 		public int pixelWidth => Screen.width;
 		public int pixelHeight => Screen.height;
@@ -43,8 +43,9 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) => down.Contains(button);
 		public static bool GetMouseButtonUp(int button) => up.Contains(button);
 		public static bool GetKeyDown(KeyCode key) => down.Contains((int)key + 3);
-		/// <summary>No scroll wheel here.</summary>
-		public static float GetAxis(string axisName) => 0f;
+		internal static float scroll, scrolled;
+		/// <summary>Only the wheel ("Mouse ScrollWheel"): the host's turn, for one frame.</summary>
+		public static float GetAxis(string axisName) => axisName == "Mouse ScrollWheel" ? scroll : 0f;
 
 		internal static void Set(int code, bool isDown)
 		{
@@ -56,6 +57,8 @@ namespace UnityEngine
 		{
 			down = new HashSet<int>(pressed);
 			up = new HashSet<int>(released);
+			scroll = scrolled;
+			scrolled = 0;
 			pressed.Clear();
 			released.Clear();
 		}

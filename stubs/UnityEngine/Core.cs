@@ -32,12 +32,11 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object o) => o is Object x ? this == x : o == null && !this;
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name;
+		public override string ToString() => name + " (" + GetType().FullName + ")";
 
 		/// <summary>At the end of the frame once <paramref name="t"/> seconds of game time have passed.</summary>
 		public static void Destroy(Object obj, float t = 0f) { if (obj is not null) Engine.doomed.Add((obj, Time.t + t)); }
 		public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).transform.root.gameObject.scn = Engine.Ddol;
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation);
 		public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>(false).FirstOrDefault();
 	}
@@ -59,7 +58,6 @@ namespace UnityEngine
 
 		public Transform transform => tr;
 		public GameObject gameObject => this;
-		public bool activeSelf => self;
 		public bool activeInHierarchy => self && (tr.par == null || tr.par.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
@@ -99,7 +97,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { foreach (var c in comps) if (c is T t) return t; return default; }
-		public Component GetComponent(Type type) => comps.FirstOrDefault(type.IsInstanceOfType);
+		internal Component GetComponent(Type type) => comps.FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { var l = new List<T>(); Collect(l, includeInactive); return l.ToArray(); }
 		void Collect<T>(List<T> l, bool inactive)

@@ -44,7 +44,7 @@ namespace UnityEngine
 		}
 
 		internal static void Error(Exception x) =>
-			EngineHost.Print("[error] " + x.GetType().Name + ": " + x.Message + " " + x.StackTrace?.Split('\n')[0].Trim());
+			EngineHost.Print("[error] " + x.GetType().Name + ": " + x.Message + " " + x.StackTrace?.Split('\n')[0].Split(" in ")[0].Trim());
 
 		internal static void SendAll(GameObject g, string name, object arg = null)
 		{
@@ -103,7 +103,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Copies the whole hierarchy of the original; references into it point at the copy's parts.</summary>
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
 		{
 			var src = (original as Component)?.gameObject ?? (GameObject)original;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -112,8 +112,8 @@ namespace UnityEngine
 			var root = Dup(src, map, null);
 			root.name = src.name + "(Clone)";
 			foreach (var p in map.ToArray()) if (p.Key is Component c) CopyFields(c, p.Value, map);
-			root.tr.position = position ?? src.tr.position;
-			root.tr.rotation = rotation ?? src.tr.rotation;
+			root.tr.position = position;
+			root.tr.rotation = rotation;
 			building = was;
 			SyncTree(root);
 			return (Object)map[original];

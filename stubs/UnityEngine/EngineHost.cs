@@ -54,6 +54,7 @@ namespace UnityEngine
 			Coroutine.Tick(false);
 			Each("LateUpdate");
 			Each("OnGUI");
+			GUI.EndFrame();
 			Coroutine.Tick(true);
 			foreach (var d in Engine.doomed.ToArray())
 				if (d.at <= Time.t) { Engine.doomed.Remove(d); Engine.DestroyNow(d.o); }
@@ -79,6 +80,8 @@ namespace UnityEngine
 		public static void SetMouse(Vector3 screenPosition) { Input.mousePosition = screenPosition; }
 		public static void SetMouseButton(int button, bool down) { Input.Set(button, down); }
 		public static void SetKey(KeyCode key, bool down) { Input.Set((int)key + 3, down); }
+		/// <summary>Turns the mouse wheel; GetAxis("Mouse ScrollWheel") reports it next frame.</summary>
+		public static void SetScroll(float delta) { Input.scrolled = delta; }
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 
 		public static void Quit()

@@ -7,14 +7,12 @@ namespace UnityEngine
 {
 	public abstract class Collider2D : Behaviour
 	{
-		public Vector2 offset;
-
 		/// <summary>World box around the shape.</summary>
 		public Bounds bounds
 		{
 			get
 			{
-				var p = Outline().Select(v => (Vector2)transform.TransformPoint(v + offset)).ToArray();
+				var p = Outline().Select(v => (Vector2)transform.TransformPoint(v)).ToArray();
 				float x0 = p.Min(v => v.x), y0 = p.Min(v => v.y), x1 = p.Max(v => v.x), y1 = p.Max(v => v.y);
 				return new Bounds(new Vector3((x0 + x1) / 2, (y0 + y1) / 2, transform.position.z), new Vector3(x1 - x0, y1 - y0, 0));
 			}
@@ -23,7 +21,7 @@ namespace UnityEngine
 		internal abstract Vector2[] Outline();
 		internal static Vector2[] Box(float w, float h) => new[] { new Vector2(-w, -h), new Vector2(w, -h), new Vector2(w, h), new Vector2(-w, h) };
 		internal abstract bool Inside(Vector2 local);
-		internal bool OverlapPoint(Vector2 point) => Inside((Vector2)transform.InverseTransformPoint(point) - offset);
+		internal bool OverlapPoint(Vector2 point) => Inside(transform.InverseTransformPoint(point));
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -75,7 +73,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
 		public Transform transform => collider ? collider.transform : null;
 		public static implicit operator bool(RaycastHit2D hit) => hit.collider;
 	}
@@ -87,7 +84,7 @@ namespace UnityEngine
 
 		/// <summary>Every caller casts with a zero direction: the hit is the collider under the origin.</summary>
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity) =>
-			new RaycastHit2D { collider = Under(origin), point = origin };
+			new RaycastHit2D { collider = Under(origin) };
 
 		public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore = true)
 		{

@@ -1,6 +1,7 @@
 // Stand-in for Unity's rendering components and assets (UnityEngine.Renderer, SpriteRenderer, MeshRenderer,
 // Sprite, ParticleSystem, TextMesh, CanvasGroup, GUI, GUIStyle). Nothing is drawn: what would be is kept as state.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -77,7 +78,19 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		/// <summary>Nothing is drawn.</summary>
-		public static void Label(Rect position, string text, GUIStyle style) { }
+		static HashSet<string> drawn = new HashSet<string>(), drawing = new HashSet<string>();
+
+		/// <summary>Nothing is drawn: a label that comes up is printed, and so is one no longer drawn.</summary>
+		public static void Label(Rect position, string text, GUIStyle style)
+		{
+			if (drawing.Add(text) && !drawn.Contains(text)) EngineHost.Print("[gui] " + text);
+		}
+
+		internal static void EndFrame()
+		{
+			foreach (string t in drawn) if (!drawing.Contains(t)) EngineHost.Print("[gui] " + t + " gone");
+			(drawn, drawing) = (drawing, drawn);
+			drawing.Clear();
+		}
 	}
 }

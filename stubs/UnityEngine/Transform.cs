@@ -19,15 +19,14 @@ namespace UnityEngine
 		public Quaternion rotation { get => par == null ? lr : par.rotation * lr; set => lr = par == null ? value : Inverse(par.rotation) * value; }
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
-		public Vector3 lossyScale => par == null ? ls : Mul(par.lossyScale, ls);
-		public Transform root => par == null ? this : par.root;
+		Vector3 lossyScale => par == null ? ls : Mul(par.lossyScale, ls);
+		internal Transform root => par == null ? this : par.root;
 		public Transform parent { get => par; set => SetParent(value); }
-		public int childCount => kids.Count;
 		public Transform GetChild(int index) => kids[index];
 		public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 
 		public Vector3 TransformPoint(Vector3 p) { var v = lp + lr * Mul(ls, p); return par == null ? v : par.TransformPoint(v); }
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			var v = Inverse(lr) * ((par == null ? p : par.InverseTransformPoint(p)) - lp);
 			return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));

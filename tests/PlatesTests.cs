@@ -1,0 +1,43 @@
+namespace Tests;
+
+/// <summary>The colour plates (Daltonism) and the blurred symbols (BlurSymbol), reached from the main menu.</summary>
+public class PlatesTests
+{
+    static string Repeat(string commands, int times) => string.Concat(Enumerable.Repeat(commands, times));
+
+    static int Count(string output, string line) => output.Split('\n').Count(l => l.Trim() == line);
+
+    [Fact]
+    public void ClickingAroundThePlatesFindsEverySymbolAndEndsInTheSurgery()
+    {
+        var output = HostRun.Play("wait 3;press BtnDaltonism;wait 3" + Repeat(";click -2 1.5;click 0 -1;click 2 1.5;wait 1", 12));
+        Assert.Equal(9, Count(output, "[sound] Poyav instrym"));
+        Assert.Matches(@"\[sound\] hp-7[789]", output);
+        Assert.Equal(4, Count(output, "[sound] ZvykZaleta"));
+        Assert.Contains("[sound] Yspeshno vupolneno", output);
+        Assert.Contains("[analytics] google screen OculistCabinet", output);
+    }
+
+    [Fact]
+    public void FourRightPicksOfTheBlurredSymbolEndInTheSurgery()
+    {
+        var output = HostRun.Play("wait 3;press BtnBlurSymbol;wait 3" + Repeat(";press BtnSymbol1;wait 2", 30));
+        Assert.Contains("[sound] hp-19", output);
+        var win = output.IndexOf("[sound] hp-18");
+        Assert.Equal(4, Count(output.Substring(0, win), "[sound] hp-16"));
+        Assert.Contains("[analytics] google screen OculistCabinet", output.Substring(win));
+    }
+
+    [Theory]
+    [InlineData("BtnDaltonism")]
+    [InlineData("BtnBlurSymbol")]
+    public void PauseSlidesThePanelInAndOutAndLeadsBackToTheMenu(string game)
+    {
+        var output = HostRun.Play($"wait 3;press {game};wait 3;show PanelPause;press BtnPause;wait 1;show PanelPause;"
+            + "press BtnResume;wait 1;show PanelPause;press BtnPause;wait 1;press BtnMainMenu;wait 3;scene");
+        var panel = output.Split('\n').Where(l => l.StartsWith("[host] PanelPause")).ToList();
+        Assert.NotEqual(panel[0], panel[1]);
+        Assert.Equal(panel[0], panel[2]);
+        Assert.Contains("[host] scene MainMenu", output);
+    }
+}
