@@ -81,23 +81,26 @@ public class PeppasControllerCorridor : MonoBehaviour
 
     /// <summary>
     /// The check is over: the stethoscope flies to its place on the panel and the hero walks on.
+    /// A check ended early by N ends here again later; the stethoscope flies once.
     /// </summary>
     public void EndHearing()
     {
+        if (!IsHearing)
+            return;
+
         IsHearing = false;
         Corridor.Instance.IsBuzy = false;
         Pholendoscope.instance.MoveTo();
     }
 
     /// <summary>
-    /// The "Hit" state's HitStop sends Corridor.PeppaRepair when it ends. A hit costs one check.
+    /// The "Hit" state's HitStop sends Corridor.PeppaRepair when it ends.
     /// </summary>
     public void Hit()
     {
         Corridor.Instance.IsBuzy = true;
         isWalking = false;
         AnimController.SetTrigger("Hit");
-        Corridor.Instance.IncreaseMaxObstacles();
     }
 
     public void BeginSad()

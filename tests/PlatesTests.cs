@@ -15,7 +15,7 @@ public class PlatesTests
         Assert.Matches(@"\[sound\] hp-7[789]", output);
         Assert.Equal(4, Count(output, "[sound] ZvykZaleta"));
         Assert.Contains("[sound] Yspeshno vupolneno", output);
-        Assert.Contains("[analytics] google screen OculistCabinet", output);
+        Assert.Contains("[scene] OculistCabinet loaded", output);
     }
 
     [Fact]
@@ -25,7 +25,7 @@ public class PlatesTests
         Assert.Contains("[sound] hp-19", output);
         var win = output.IndexOf("[sound] hp-18");
         Assert.Equal(4, Count(output.Substring(0, win), "[sound] hp-16"));
-        Assert.Contains("[analytics] google screen OculistCabinet", output.Substring(win));
+        Assert.Contains("[scene] OculistCabinet loaded", output.Substring(win));
     }
 
     [Theory]

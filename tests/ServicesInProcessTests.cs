@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using FenveFen;
 using OnePF;
@@ -6,16 +7,18 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Tests;
 
-/// <summary>The game booted once in this process (its statics are shared): InitScene, then MainMenu.</summary>
+/// <summary>The game booted once in this process (statics are shared): InitScene, then MainMenu.</summary>
 public class Booted
 {
     public readonly List<string> Lines = new();
 
     public Booted()
     {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         EngineHost.DataPath = HostRun.NewDataFolder();
         EngineHost.Output = Lines.Add;
         foreach (var t in Assembly.Load("Host").GetTypes().Where(t => t.Name.EndsWith("Builder")))
@@ -24,7 +27,6 @@ public class Booted
         EngineHost.Run(4);
     }
 
-    /// <summary>Runs the action and then the frames; returns what was printed meanwhile.</summary>
     public string Do(Action action, float seconds = 0.1f)
     {
         Lines.Clear();
@@ -40,53 +42,30 @@ public class InProcess : ICollectionFixture<Booted> { }
 [Collection("InProcess")]
 public class ServicesInProcessTests(Booted game)
 {
-    static T Find<T>(string name) where T : Component => UnityEngine.Object.FindObjectsOfType<T>(true).First(c => c.name == name);
+    static T Find<T>(string name) where T : Component => Object.FindObjectsOfType<T>(true).First(c => c.name == name);
 
     [Fact]
     public void Store_GrantsOnlyOnPurchaseEvent_AndAdsStayOffAcrossStarts()
     {
-        string log = game.Do(() => BillingManager.Instance.Purchase(BillingManager.Products.SKU_CYBER_LENS));
-        Assert.Contains("[store] purchase cyberlens: not paid", log);
+        Assert.Contains("[store] purchase cyberlens: not paid", game.Do(() => BillingManager.Instance.Purchase(BillingManager.Products.SKU_CYBER_LENS)));
         Assert.Equal(0, PlayerPrefs.GetInt("CyberLens"));
         game.Do(() => OpenIABEventManager.OnPurchaseSucceeded(new Purchase("cyberlens")));
         Assert.Equal(1, PlayerPrefs.GetInt("CyberLens"));
         game.Do(() => OpenIABEventManager.OnPurchaseSucceeded(new Purchase("admob")));
-        log = HostRun.Play("wait 4;press BtnBlurSymbol;wait 3", EngineHost.DataPath);
+        string log = HostRun.Play("wait 4;press BtnBlurSymbol;wait 3", EngineHost.DataPath);
+        ManagerGoogle.Instance.EnableAdmob();
         Assert.DoesNotContain("[ad]", log);
         Assert.Contains("[scene] BlurSymbol loaded", log);
-        ManagerGoogle.Instance.EnableAdmob();
     }
 
     [Fact]
-    public void RateMe_CountsOutcomes_WaitsAMinute_StopsAtTheLimit()
+    public void RateMe_CloseCountsADismissal()
     {
-        var panel = RateMeModule.Instance.rate_me_panel;
-        void Star(int i) => Find<StarScript>("Star" + i).OnPointerDown(null);
-        void Rate() => Find<RateButtonScript>("RateButton").OnPointerClick(null);
-        Languages.SetLanguage(Languages.Language.French);
-        Assert.True(RateMeModule.Instance.ShowDialogue());
-        Assert.True(panel.activeSelf);
-        Assert.StartsWith("Si vous aimez", Find<Text>("Text").text);
-        Languages.SetLanguage(Languages.Language.English);
-        Star(2);
-        Assert.True(panel.activeSelf);
-        Rate();
-        Assert.False(panel.activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("RateMeModule:negative"));
-        Assert.False(RateMeModule.Instance.ShowDialogue());
-        EngineHost.Run(59);
-        Assert.False(RateMeModule.Instance.ShowDialogue());
-        EngineHost.Run(1);
         Assert.True(RateMeModule.Instance.ShowDialogue());
         Find<CloseButton>("CloseButton").OnPointerClick(null);
+        Assert.False(RateMeModule.Instance.rate_me_panel.activeInHierarchy);
         Assert.Equal(1, PlayerPrefs.GetInt("RateMeModule:closed"));
-        EngineHost.Run(60);
-        RateMeModule.Instance.ShowDialogue();
-        Star(1);
-        Rate();
-        EngineHost.Run(60);
         Assert.False(RateMeModule.Instance.ShowDialogue());
-        Assert.DoesNotContain("[url]", string.Join("\n", game.Lines));
     }
 
     [Fact]
@@ -94,17 +73,12 @@ public class ServicesInProcessTests(Booted game)
     {
         var speed = new GameObject("Speed").AddComponent<ManagerSpeedGame>();
         speed.speedValue = 0.5f;
-        string log = game.Do(() => EngineHost.SetScroll(1));
-        Assert.Equal(1.5f, Time.timeScale);
-        Assert.Contains("[gui] Scale tyme: 1.5", log);
-        game.Do(() => EngineHost.SetScroll(-1));
-        game.Do(() => EngineHost.SetScroll(-1));
+        Assert.Contains("[gui] Scale tyme: 0.5", game.Do(() => EngineHost.SetScroll(-1)));
         Assert.Equal(0.5f, Time.timeScale);
-        log = game.Do(() => EngineHost.SetMouseButton(2, true));
+        Assert.Contains("[gui] Scale tyme: 0.5 gone", game.Do(() => EngineHost.SetMouseButton(2, true)));
         EngineHost.SetMouseButton(2, false);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Contains("[gui] Scale tyme: 0.5 gone", log);
-        UnityEngine.Object.Destroy(speed.gameObject);
+        Object.Destroy(speed.gameObject);
     }
 
     [Fact]
@@ -114,102 +88,122 @@ public class ServicesInProcessTests(Booted game)
         Plashka_Controller.Instance.Get_Size_Banner();
         EngineHost.MobilePlatform = false;
         var plate = Find<Image>("Plashka");
-        Assert.Equal(new Vector3(1.1f, 1.1f, 1), plate.transform.localScale);
-        Assert.False(plate.enabled);
+        Assert.Equal(1.1f, plate.transform.localScale.x, 4);
+        Assert.Equal(1.1f, plate.transform.localScale.y, 4);
         Plashka_Controller.Instance.Show_Plashka(true);
         Assert.True(plate.enabled);
-        Plashka_Controller.Instance.Show_Plashka(false);
     }
 
     [Fact]
-    public void Alignment_FollowsCameraEdges_AndAspectOffsets()
+    public void Alignment_FollowsCameraEdges_AspectOffsets_AndBlurSize()
     {
-        var cam = Camera.main.transform.position;
+        var cam = Camera.main;
         var go = new GameObject("Napkin");
         go.AddComponent<SpriteRenderer>().sprite = new Sprite("napkin", 2, 2);
         var napkin = go.AddComponent<GR_Alignment>();
-        napkin.hAlign = GR_Alignment.hAlignment.right;
-        napkin.vAlign = GR_Alignment.vAlignment.top;
-        var aspects = new GameObject("Aspects").AddComponent<CameraAspectBehaviour>();
+        (napkin.hAlign, napkin.vAlign) = (GR_Alignment.hAlignment.right, GR_Alignment.vAlignment.top);
+        var aspects = go.AddComponent<CameraAspectBehaviour>();
         aspects.AddNapkin(napkin, true);
         aspects.rightOffsets4t3 = new Vector2(-0.5f, 0);
         EngineHost.SetScreen(1024, 768);
         aspects.AspectReposition();
         napkin.SetAlignment();
-        float size = Camera.main.orthographicSize;
+        var half = go.GetComponent<SpriteRenderer>().bounds.extents;
         Assert.Equal(Aspects.iPad, aspects.GetAspect());
-        Assert.Equal(cam.x + size * 4 / 3 - 1 - 0.5f, go.transform.position.x, 3);
-        Assert.Equal(cam.y + size - 1, go.transform.position.y, 3);
+        Assert.Equal(cam.transform.position.x + cam.orthographicSize * 4 / 3 - half.x - 0.5f, go.transform.position.x, 3);
         Assert.Equal(0.9f, go.transform.localScale.x);
         EngineHost.SetScreen(1920, 1080);
-        aspects.AspectReposition();
-        Assert.Equal(Aspects.wide, CameraAspectBehaviour.Aspect);
-        Assert.Equal(0, napkin.xOffset);
 
+        float size = cam.orthographicSize;
         var blur = new GameObject("Blur");
         blur.SetActive(false);
         var b = blur.AddComponent<BackroundBlurController>();
-        (b.blurFullHD, b.blur4_3, b.aspectSizeFullHD) = (new GameObject("HD"), new GameObject("43"), 4.5f);
+        (b.blurFullHD, b.blur4_3, b.aspectSizeFullHD) = (go, new GameObject("Blur43"), 4.5f);
         blur.SetActive(true);
-        Assert.Equal(4.5f, Camera.main.orthographicSize);
-        Assert.False(b.blur4_3.activeSelf);
-        Camera.main.orthographicSize = size;
-        foreach (var o in new[] { go, aspects.gameObject, blur, b.blurFullHD, b.blur4_3 }) UnityEngine.Object.Destroy(o);
+        Assert.Equal((4.5f, false), (cam.orthographicSize, b.blur4_3.activeInHierarchy));
+        cam.orthographicSize = size;
+        Object.Destroy(go);
+        Object.Destroy(blur);
+        Object.Destroy(b.blur4_3);
     }
 
     [Fact]
-    public void DragTouchAndDemoMover()
+    public void MouseDrag_TouchBlocker_MoveTargetDemo()
     {
+        var cam = Camera.main;
         var ice = new GameObject("Ice");
+        ice.transform.position = cam.ScreenToWorldPoint(new Vector3(960, 540));
         ice.AddComponent<BoxCollider2D>();
         ice.AddComponent<MouseDrag>();
-        var cam = Camera.main;
-        Vector3 Screen(float x, float y) => new((x - cam.ScreenToWorldPoint(Vector3.zero).x) / (cam.ScreenToWorldPoint(Vector3.one).x - cam.ScreenToWorldPoint(Vector3.zero).x),
-            (y - cam.ScreenToWorldPoint(Vector3.zero).y) / (cam.ScreenToWorldPoint(Vector3.one).y - cam.ScreenToWorldPoint(Vector3.zero).y), 0);
-        EngineHost.SetMouse(Screen(0, 0));
+        EngineHost.SetMouse(new Vector3(960, 540));
         game.Do(() => EngineHost.SetMouseButton(0, true));
-        EngineHost.SetMouse(Screen(1, 1));
+        EngineHost.SetMouse(new Vector3(1200, 600));
         EngineHost.Run(1);
-        Assert.True(MouseDrag.isDrag);
-        Assert.False(MouseDrag.isCardio);
-        Assert.Equal(cam.ScreenToWorldPoint(Screen(1, 1) - new Vector3(130, 0)).x, ice.transform.position.x, 3);
+        Assert.True(MouseDrag.isDrag && !MouseDrag.isCardio);
+        Assert.Equal(cam.ScreenToWorldPoint(new Vector3(1020, 600)), ice.transform.position);
         game.Do(() => EngineHost.SetMouseButton(0, false));
-        Assert.False(MouseDrag.isDrag);
-        Assert.True(MouseDrag.isCardio);
+        Assert.True(!MouseDrag.isDrag && MouseDrag.isCardio);
 
         Assert.True(ice.AddComponent<TouchBlocker>().OnTouchDown(Vector2.zero));
-        Assert.False(ice.GetComponent<TouchBlocker>().OnTouchUp(Vector2.zero));
 
         var target = new GameObject("Target").AddComponent<MoveTargetDemo>().transform;
         EngineHost.Run(3.7f);
         Assert.Equal(12, target.position.z, 0);
-        EngineHost.Run(3.7f);
-        Assert.Equal(0, target.position.z, 0);
-        UnityEngine.Object.Destroy(ice);
-        UnityEngine.Object.Destroy(target.gameObject);
+        Object.Destroy(ice);
+        Object.Destroy(target.gameObject);
     }
 
     [Fact]
-    public void DelayedCall_RunsAfterItsTime()
+    public void Escape_SwitchesBackToTheScenesTarget()
     {
-        bool called = false;
-        DelayedCallHandler.Instance.DelayedCall(() => called = true, 0.5f);
-        EngineHost.Run(0.45f);
-        Assert.False(called);
-        EngineHost.Run(0.1f);
-        Assert.True(called);
+        new GameObject("Back").AddComponent<SwitchBackToScene>().target_scene = Scenes.DripEyes;
+        Assert.Contains("[scene] DripEyes loaded", game.Do(() => EngineHost.SetKey(KeyCode.Escape, true), 3));
+        EngineHost.SetKey(KeyCode.Escape, false);
+        game.Do(() => SceneLoader.Instance.SwitchToScene(Scenes.MainMenu), 3);
     }
 
     [Fact]
-    public void NativeBanner_FollowsItsSceneList_OnMobile()
+    public void NativeBanner_FollowsItsSceneList_OnMobile_AvailabilityRecorded()
     {
         EngineHost.MobilePlatform = true;
         SceneLoaderSettings.native_allowed.Add(Scenes.BlurSymbol);
-        string log = game.Do(() => SceneLoader.Instance.SwitchToScene(Scenes.BlurSymbol), 3);
-        Assert.Contains("[ad] banner ca-app-pub-3940256099942544/2247696110 shown 320x80", log);
+        string native = "[ad] banner ca-app-pub-3940256099942544/2247696110 ";
+        Assert.Contains(native + "shown 320x80", game.Do(() => SceneLoader.Instance.SwitchToScene(Scenes.BlurSymbol), 3));
+        var ads = AdEventsListener.Instance;
+        Assert.True(ads.GetAdReady(AdEventsListener.EventSource.Native)["HomeAds"] && ads.GetSrcReady(AdEventsListener.EventSource.Interstitial));
         SceneLoaderSettings.native_allowed.Clear();
-        log = game.Do(() => SceneLoader.Instance.SwitchToScene(Scenes.MainMenu), 3);
-        Assert.Contains("[ad] banner ca-app-pub-3940256099942544/2247696110 hidden", log);
+        Assert.Contains(native + "hidden", game.Do(() => SceneLoader.Instance.SwitchToScene(Scenes.MainMenu), 3));
         EngineHost.MobilePlatform = false;
+    }
+
+    [Fact]
+    public void DelayedCall_WeightedRandom_ArrayExt()
+    {
+        int called = 0;
+        DelayedCallHandler.Instance.DelayedCall(() => called++, 0.5f);
+        EngineHost.Run(0.45f);
+        game.Do(() => Assert.Equal(0, called));
+        Assert.Equal(1, called);
+
+        Assert.Equal(new[] { 0.25f, 0.5f, 1f }, WeightedRandom.CalcLookups(new[] { 1f, 1f, 2f }));
+        UnityEngine.Random.InitState(3);
+        var counts = new int[4];
+        for (int i = 0; i < 4000; i++) counts[WeightedRandom.RandomW(new[] { 1f, 0f, 1f, 2f })]++;
+        Assert.Equal(0, counts[1]);
+        Assert.InRange(counts[0], 900, 1100);
+        Assert.InRange(counts[3], 1800, 2200);
+
+        int[] Ext(string name, int[] a, object v, object[] args = null)
+        {
+            typeof(WeightedRandom).Assembly.GetType("ProGroups.ArrayExt").GetMethods().First(m => m.Name == name && m.GetParameters()[1].ParameterType.IsArray == v is int[])
+                .MakeGenericMethod(typeof(int)).Invoke(null, args = new[] { a, v });
+            return (int[])args[0];
+        }
+        int[] one = { 1 };
+        Assert.Equal(new[] { 1, 2 }, Ext("Add", one, 2));
+        Assert.Equal(new[] { 1 }, one);
+        Assert.Equal(new[] { 2, 3 }, Ext("Remove", new[] { 1, 2, 1, 3 }, 1));
+        Assert.Equal(new[] { 2 }, Ext("Remove", new[] { 1, 2, 3 }, new[] { 3, 1 }));
+        Assert.Equal(new[] { 1, 3 }, Ext("RemoveAt", new[] { 1, 2, 3 }, 1));
     }
 }

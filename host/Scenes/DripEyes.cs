@@ -2,6 +2,7 @@
 // then cotton buds wipe the mucus off the eye.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using static Make;
 
 static class DripEyesBuilder
@@ -31,10 +32,8 @@ static class DripEyesBuilder
 		// The reagent round: three bacteria of each colour and three droppers on their panel.
 		game.bacteriumsBlock = Go("BacteriumsBlock", null, 1.5f, 0.3f);
 		BacteriumsManager bacteria = Go("BacteriumsManager").AddComponent<BacteriumsManager>();
-		bacteria.redBacteriums = new List<GameObject>();
-		bacteria.blueBacteriums = new List<GameObject>();
-		bacteria.greenBacteriums = new List<GameObject>();
-		List<GameObject>[] lists = { bacteria.redBacteriums, bacteria.blueBacteriums, bacteria.greenBacteriums };
+		List<GameObject>[] lists = { bacteria.redBacteriums = new List<GameObject>(), bacteria.blueBacteriums = new List<GameObject>(),
+			bacteria.greenBacteriums = new List<GameObject>() };
 		game.bacteriums = new GameObject[9];
 		for (int i = 0; i < 9; i++) {
 			int c = (i + i / 3) % 3;
@@ -44,7 +43,7 @@ static class DripEyesBuilder
 			b.AddComponent<Rigidbody2D>();
 			b.AddComponent<CircleCollider2D>().radius = 0.45f;
 			// Rigidbody2D here has no drag: a small push keeps the drift to a wiggle.
-			b.AddComponent<Bacterium>().speed = 0.0005f;
+			b.AddComponent<Bacterium>().speed = 0.0001f;
 			lists[c].Add(b);
 			game.bacteriums[i] = b;
 		}
@@ -55,18 +54,20 @@ static class DripEyesBuilder
 		reagents.trays = new List<GameObject>();
 		reagents.activeReagentTag = "BacteriumRed";
 		game.reagents = new GameObject[3];
+		Transform panel = game.panelReagent.transform;
 		for (int i = 0; i < 3; i++) {
-			Transform panel = game.panelReagent.transform;
-			GameObject tray = Art("TrayReagent" + colours[i], panel, -5.2f, 2 - 2 * i, 1, 1.8f).gameObject;
+			// Far apart: a dragged dropper's tip swings up and left and must not pass over another dropper.
+			float y = 2.8f - 2.8f * i;
+			GameObject tray = Art("TrayReagent" + colours[i], panel, -5.2f, y, 1, 1.8f).gameObject;
 			tray.SetActive(i == 0);
-			Reagent r = EyesDilatorBuilder.Tool<Reagent>("Reagent" + colours[i], panel, -5.2f, 2 - 2 * i, 0.5f, 1.4f);
+			Reagent r = EyesDilatorBuilder.Tool<Reagent>("Reagent" + colours[i], panel, -5.2f, y, 0.5f, 1.4f);
 			r.tag = "Bacterium" + colours[i];
-			r.name = (Reagent.NameReagent)System.Enum.Parse(typeof(Reagent.NameReagent), colours[i]);
+			r.name = (Reagent.NameReagent)(2 - i);
 			r.dripEye = game;
 			r.tray = tray;
 			// Tilted 130 degrees over a bacterium (ReagentsManager.Pos), this tip is on it.
 			r.nozzle = Go("Reagent" + colours[i] + "Nozzle", r.transform, 0, 0.85f).transform;
-			r.point = Go("Reagent" + colours[i] + "Point", panel, -5.2f, 2 - 2 * i).transform;
+			r.point = Go("Reagent" + colours[i] + "Point", panel, -5.2f, y).transform;
 			reagents.reagents.Add(r.gameObject);
 			reagents.trays.Add(tray);
 			game.reagents[i] = r.gameObject;
@@ -79,7 +80,7 @@ static class DripEyesBuilder
 		Blot blot = game.blot.AddComponent<Blot>();
 		blot.anim = game.animBlot = game.blot.AddComponent<Animator>();
 		blot.point = game.blot.transform;
-		UnityEngine.UI.Image circle = Img("CircleBar", NewCanvas("CircleCanvas"), 0, 0, 1, 1).GetComponent<UnityEngine.UI.Image>();
+		Image circle = Ui<Image>("CircleBar", NewCanvas("CircleCanvas"), 0, 0, 1, 1);
 		circle.fillAmount = 0;
 		game.panelAerosol = Go("PanelAerosol");
 		for (int i = 0; i < 3; i++) {

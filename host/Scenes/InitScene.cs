@@ -21,8 +21,10 @@ static class InitSceneBuilder
 		Go("GoogleAnalytics").AddComponent<GoogleAnalytics>();
 		Go("AdsManager").AddComponent<AdsManager>();
 		Go("AdEventsListener").AddComponent<AdEventsListener>();
-		Go("ManagerGoogle").AddComponent<ManagerGoogle>();
-		BillingManager billing = Go("BillingManager").AddComponent<BillingManager>();
+		GameObject google = Go("ManagerGoogle");
+		google.AddComponent<ManagerGoogle>();
+		// BillingManager does not keep itself across scenes: it shares ManagerGoogle's object, which does.
+		BillingManager billing = google.AddComponent<BillingManager>();
 
 		GameObject rate = Go("RateMeModule");
 		RateMeModule module = rate.AddComponent<RateMeModule>();
