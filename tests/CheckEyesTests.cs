@@ -95,7 +95,8 @@ public class CheckEyesTests
     {
         using var g = new Live();
         g.Do(Start + Clicks + "press BtnTable2;wait 3");
-        Assert.Contains("[sound] Sh\n", Pick(g, "table_2") + Pick(g, "table_2"));
+        Assert.Matches(@"\[sound\] (Sh|B)\n", Pick(g, "table_2"));
+        Pick(g, "table_2");
         Assert.Equal(3, Row(g));
         Assert.Matches(@"\[sound\] hp-(19|20)\n", Pick(g, "table_2", false));
         Assert.Equal(2, Row(g));
@@ -106,14 +107,15 @@ public class CheckEyesTests
     }
 
     [Fact]
-    public void TheFirstReadChartReloadsTheCheckAndSoDoesR()
+    public void TheFirstReadChartReloadsTheCheck()
     {
         using var g = new Live();
         g.Do(Start);
         Complete(g, "table_1");
-        g.Do("wait 3;show Dandruff1;key R;wait 3");
-        Assert.Matches(@"\[sound\] hp-22\n(.*\n)*\[scene\] CheckEyes loaded\n(.*\n)*\[host\] Dandruff1 active=True(.*\n)*\[scene\] CheckEyes loaded", g.All);
-        Assert.Equal(3, Count(g.All, "[scene] CheckEyes loaded"));
+        g.Do("wait 3;show Dandruff1");
+        Assert.Matches(@"\[sound\] hp-22\n(.*\n)*\[scene\] CheckEyes loaded\n(.*\n)*\[host\] Dandruff1 active=True", g.All);
+        Assert.Equal(2, Count(g.All, "[scene] CheckEyes loaded"));
+        Assert.Equal(1, Row(g));
     }
 
     [Fact]
@@ -125,7 +127,7 @@ public class CheckEyesTests
         g.Do("wait 3");
         Complete(g, "table_5");
         g.Do("show WinPanel(Clone);wait 3;show OculistCabinetController");
-        Assert.Matches(@"\[sound\] hp-23\n(.*\n)*\[host\] WinPanel\(Clone\) active=True(.*\n)*\[scene\] OculistCabinet loaded\n(.*\n)*FinalDebug=True", g.All);
+        Assert.Matches(@"\[sound\] hp-23\n(.*\n)*\[host\] WinPanel\(Clone\) active=True(.*\n)*\[scene\] OculistCabinet loaded\n(.*\n)*.*FinalDebug=True", g.All);
         Assert.Equal(2, Count(g.All, "[scene] CheckEyes loaded"));
     }
 

@@ -1,6 +1,6 @@
 // CheckEyes: the dandruff on the lens, then the eyesight chart read row by row.
+using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using static Make;
 
@@ -36,9 +36,9 @@ static class CheckEyesBuilder
 			camDandruf.gameObject.AddComponent<CameraFilterPack_Blur_Steam>() })
 			m.enabled = false;
 		GameObject plane = Go("PlaneCam");
-		DandrufController dc = Go("DandrufController", null, 0, 0).AddComponent<DandrufController>();
+		DandrufController dc = Go("DandrufController").AddComponent<DandrufController>();
 		dc.camDandruf = camDandruf;
-		dc.postEffectsList = new System.Collections.Generic.List<MonoBehaviour>();
+		dc.postEffectsList = new List<MonoBehaviour>();
 		dc.planeCam = plane;
 		dc.mesh = plane.AddComponent<MeshRenderer>();
 		Serviette napkin = Art("Serviette", dc.transform, 0.1f, -2.5f, 2, 1).gameObject.AddComponent<Serviette>();
@@ -110,7 +110,7 @@ static class CheckEyesBuilder
 		Button b = null;
 		for (int t = 0; t < tableNames.Length; t++) {
 			string name = tableNames[t];
-			b = Plain<Button>("BtnTable" + name.Substring(6), panelTable, -480 + 240 * t, 0);
+			b = Plain("BtnTable" + name.Substring(6), panelTable, -480 + 240 * t, 0);
 			b.onClick.AddListener(() => select.GetTableName(name));
 		}
 		// The last chart is sold apart: locked until bought.
@@ -130,7 +130,7 @@ static class CheckEyesBuilder
 		RectTransform panelSymbol = select.panelSymbol = Img("PanelSymbol", canvas, 100, 0, 200, 1000);
 		ssc.buttons = new Button[6];
 		for (int i = 0; i < 6; i++) {
-			b = ssc.buttons[i] = Plain<Button>("BtnSymbol" + (i + 1), panelSymbol, 0, 400 - 160 * i);
+			b = ssc.buttons[i] = Plain("BtnSymbol" + (i + 1), panelSymbol, 0, 400 - 160 * i);
 			b.onClick.AddListener(b.gameObject.AddComponent<ButtonSymbol>().SetName);
 		}
 		panelSymbol.gameObject.SetActive(false);
@@ -153,9 +153,9 @@ static class CheckEyesBuilder
 		main.uiTableSelect = select;
 	}
 
-	/// <summary>A UI element with an image and a component, without the click sound (its handler plays one).</summary>
-	static T Plain<T>(string name, Transform parent, float x, float y) where T : Component
+	/// <summary>A button without the click sound: the method it calls plays one.</summary>
+	static Button Plain(string name, Transform parent, float x, float y)
 	{
-		return Img(name, parent, x, y).gameObject.AddComponent<T>();
+		return Img(name, parent, x, y).gameObject.AddComponent<Button>();
 	}
 }
