@@ -112,6 +112,16 @@ public class Aerosol : MonoBehaviour
         }
     }
 
+    private void OnMouseDown()
+    {
+        if (DifficultyController.instance.difficulty == 1 && isCanMove)
+        {
+            transform.DOMove(Blot.instance.GetPos(), 1);
+            isHitActive = true;
+            isCanMove = false;
+        }
+    }
+
     private void OnMouseDrag()
     {
         if (DifficultyController.instance.difficulty == 2)

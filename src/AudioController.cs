@@ -3,9 +3,8 @@ using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sounds by name (clips from Resources) through AudioSources on one object that
-/// survives scene loads. Sounds share a pool of voices reused once they stop; music has its own.
-/// Sounds and music are muted while GameSettings has sounds off.
+/// Plays the game's sounds by name (clips from Resources) on a pool of AudioSources that survives
+/// scene loads; music has its own. All are muted while GameSettings has sounds off.
 /// </summary>
 public static class AudioController
 {

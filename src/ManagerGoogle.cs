@@ -3,8 +3,7 @@ using FenveFen;
 using UnityEngine;
 
 /// <summary>
-/// The game's ad front. It starts the ads and asks for them through AdsInterop only, and passes the
-/// interstitial's opening and closing on to the game. Ads turned off by a purchase stay off across
+/// The game's ad front, talking only to AdsInterop. Ads turned off by a purchase stay off across
 /// starts (PlayerPrefs).
 /// </summary>
 public class ManagerGoogle : MonoBehaviour
@@ -55,12 +54,11 @@ public class ManagerGoogle : MonoBehaviour
     }
 
     /// <summary>
-    /// With ads turned off (and no force) nothing is shown and the ad counts as closed at once, so
-    /// a transition waiting for it goes on.
+    /// With ads turned off the ad counts as closed at once, so a waiting transition goes on.
     /// </summary>
     public void ShowFullscreenBanner(bool use_home_ads, bool force)
     {
-        if (IsAdmobDisabled() && !force) InterstitialClosed();
+        if (IsAdmobDisabled()) InterstitialClosed();
         else AdsInterop.ShowInterstitialAd(use_home_ads);
     }
 
@@ -74,13 +72,9 @@ public class ManagerGoogle : MonoBehaviour
         if (!IsAdmobDisabled()) AdsInterop.ShowBannerAd(use_home_ads);
     }
 
-    /// <summary>
-    /// False shows the banner again.
-    /// </summary>
     public void HideSmallBanner(bool hide)
     {
-        if (hide) AdsInterop.HideBannerAd();
-        else ShowSmallBanner(false);
+        AdsInterop.HideBannerAd();
     }
 
     public void RefreshNativeBanner(AdsInterop.AdPosition pos, AdsInterop.AdSize size)
@@ -95,8 +89,7 @@ public class ManagerGoogle : MonoBehaviour
 
     public void HideNativeBanner(bool hide)
     {
-        if (hide) AdsInterop.HideNativeAd();
-        else ShowNativeBanner(false);
+        AdsInterop.HideNativeAd();
     }
 
     public void ShowRewardedVideoAd(bool use_home_ads)

@@ -2,9 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// A patient in the corridor: walks in its lane at its own speed (plus the floor's while the floor
-/// scrolls), steps aside from standing obstacles and can be checked once with the stethoscope. A
-/// crutch walker first comes out of a door down to its lane. Pooled by Corridor.
+/// A corridor patient, pooled by Corridor: walks in its lane, steps aside from standing ones and can
+/// be checked once with the stethoscope. A crutch walker first comes out of a door to its lane.
 /// </summary>
 public class Obstacle : MonoBehaviour
 {

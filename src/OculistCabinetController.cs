@@ -61,8 +61,6 @@ public class OculistCabinetController : MonoBehaviour
 
     void SetAnimal()
     {
-        // Keeps the patient chosen before (waiting room, menu); the menu's mini-game buttons choose
-        // none, so one of the five comes in at random.
         if (BufferManager.GetVar(BufferManager.Vars.PatientType) == null)
             BufferManager.SetVar(BufferManager.Vars.PatientType, new[] { "Cat", "Dog", "Fox", "Jiraffe", "Racoon" }[UnityEngine.Random.Range(0, 5)]);
     }

@@ -4,9 +4,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The corridor level's hero: walks on the spot while the floor scrolls, moves between lanes,
-/// checks patients with the stethoscope, gets hit, and after the win walks into a lift. The Lift
-/// scene uses it only for SetLineLayer.
+/// The corridor level's hero: walks while the floor scrolls, changes lanes, checks patients, gets
+/// hit, and after the win walks into a lift.
 /// </summary>
 public class PeppasControllerCorridor : MonoBehaviour
 {
@@ -30,9 +29,8 @@ public class PeppasControllerCorridor : MonoBehaviour
     }
 
     /// <summary>
-    /// Called by Corridor every frame the hero is free: adds the floor's travel to the distance.
-    /// Reaching DistanceToComplete before the win loses the level; after the win the hero is
-    /// heading to the lift.
+    /// Adds the floor's travel to the distance; reaching DistanceToComplete before the win loses the
+    /// level, after the win the hero heads to the lift.
     /// </summary>
     public void Walk(ref float traveledDistance)
     {

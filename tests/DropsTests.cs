@@ -66,6 +66,15 @@ public class DropsTests
     }
 
     [Fact]
+    public void OnTwoPlusAClickedCanSpraysTheBlot_AWrongOneLaughsAndComesBack()
+    {
+        var output = HostRun.Play(TwoPlus + "click -6.89 0;wait 8;click -5.47 2.4;wait 8;show Aerosol0;click -5.47 0;wait 8", null, Aerosols);
+        Assert.Contains("[sound] hp-36", output);
+        Assert.Contains("[host] Aerosol0 active=True tag=Untagged pos=(-5.47, 2.4, 0)", output);
+        Assert.Contains("[sound] hp-31", output);
+    }
+
+    [Fact]
     public void PauseSlidesTheToolsAway_ResumeBringsThemBack_RReloads_MenuLeaves()
     {
         var output = HostRun.Play(TwoPlus + "click -6.89 0;wait 3;press BtnPause;wait 1;show PanelReagent;press BtnResume;wait 1;show PanelReagent;"

@@ -3,9 +3,8 @@ using System;
 namespace FenveFen
 {
 	/// <summary>
-	/// Message hub between the game and AdsManager. The game calls the requests (ShowBannerAd,
-	/// ShowInterstitialAd, ...) that AdsManager listens to; AdsManager calls the notifications
-	/// (InterstitialClosed, BannerEvent, ...) that the game and AdEventsListener listen to.
+	/// Message hub: the game raises the requests AdsManager listens to; AdsManager raises the
+	/// notifications the game and AdEventsListener listen to.
 	/// </summary>
 	public static class AdsInterop
 	{
@@ -75,25 +74,14 @@ namespace FenveFen
 			OnRefreshNativeAd?.Invoke (pos, size);
 		}
 
-		/// <summary>
-		/// With no AdsManager listening the ad counts as closed at once, so a waiting transition goes on.
-		/// </summary>
 		public static void ShowInterstitialAd (bool use_home_ads)
 		{
-			if (OnShowInterstitialAd != null) {
-				OnShowInterstitialAd (use_home_ads);
-			} else {
-				InterstitialClosed ();
-			}
+			OnShowInterstitialAd?.Invoke (use_home_ads);
 		}
 
 		public static void ShowRewarded (bool use_home_ads)
 		{
-			if (OnShowRewarded != null) {
-				OnShowRewarded (use_home_ads);
-			} else {
-				RewardedClosed ();
-			}
+			OnShowRewarded?.Invoke (use_home_ads);
 		}
 
 		public static void DisableAds ()

@@ -53,8 +53,6 @@ namespace GoogleMobileAds.Api
 		public override string ToString() => "child_directed=" + childDirected + extras;
 	}
 
-	public class Reward : EventArgs { }
-
 	public class BannerView
 	{
 		public event EventHandler<EventArgs> OnAdLoaded;
@@ -126,8 +124,7 @@ namespace GoogleMobileAds.Api
 
 	public class RewardedAd
 	{
-		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed;
-		public event EventHandler<Reward> OnUserEarnedReward;
+		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnUserEarnedReward;
 
 		readonly string adUnitId;
 		AdRequest request;
@@ -150,7 +147,7 @@ namespace GoogleMobileAds.Api
 			request = null;
 			OnAdOpening?.Invoke(this, EventArgs.Empty);
 			EngineHost.Print("[ad] rewarded " + adUnitId + " reward earned");
-			OnUserEarnedReward?.Invoke(this, new Reward());
+			OnUserEarnedReward?.Invoke(this, EventArgs.Empty);
 			EngineHost.Print("[ad] rewarded " + adUnitId + " closed");
 			OnAdClosed?.Invoke(this, EventArgs.Empty);
 		}

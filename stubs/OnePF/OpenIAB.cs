@@ -26,12 +26,11 @@ namespace OnePF
 	public class Purchase
 	{
 		public string Sku { get; private set; }
-		public int PurchaseState { get; private set; }
+		public int PurchaseState { get; }
 
-		internal Purchase(string sku, int purchaseState = 0)
+		internal Purchase(string sku)
 		{
 			Sku = sku;
-			PurchaseState = purchaseState;
 		}
 
 		public override string ToString() => "Purchase " + Sku + " state " + PurchaseState;

@@ -40,7 +40,5 @@ namespace SimpleJSON
 		};
 
 		public static implicit operator string(JSONNode d) => d?.Value;
-
-		public override string ToString() => e.GetRawText();
 	}
 }

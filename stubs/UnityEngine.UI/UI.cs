@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public abstract class Graphic : UIBehaviour
+	public abstract class Graphic : MonoBehaviour
 	{
 		public Color color = Color.white;
 	}
@@ -22,15 +22,14 @@ namespace UnityEngine.UI
 		public string text = "";
 	}
 
-	public class Selectable : UIBehaviour
+	public class Selectable : MonoBehaviour
 	{
 		public bool interactable = true;
 	}
 
 	public class Button : Selectable, IPointerClickHandler
 	{
-		public class ButtonClickedEvent : UnityEvent { }
-		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+		public UnityEvent onClick = new UnityEvent();
 
 		public void OnPointerClick(PointerEventData eventData)
 		{
@@ -40,8 +39,7 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable, IPointerClickHandler
 	{
-		public class ToggleEvent : UnityEvent<bool> { }
-		public ToggleEvent onValueChanged = new ToggleEvent();
+		public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
 		bool on;
 
 		/// <summary>Setting a new value raises onValueChanged.</summary>
@@ -59,20 +57,14 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		public class SliderEvent : UnityEvent<float> { }
-		public SliderEvent onValueChanged = new SliderEvent();
-		public float minValue, maxValue = 1f;
+		public float maxValue = 1f;
 		float v;
 
-		/// <summary>Clamped to [minValue, maxValue]; a change raises onValueChanged.</summary>
-		public float value
-		{
-			get => v;
-			set { value = Mathf.Clamp(value, minValue, maxValue); if (v == value) return; v = value; onValueChanged.Invoke(v); }
-		}
+		/// <summary>Clamped to [0, maxValue].</summary>
+		public float value { get => v; set => v = Mathf.Clamp(value, 0, maxValue); }
 	}
 
-	public class ScrollRect : UIBehaviour
+	public class ScrollRect : MonoBehaviour
 	{
 		public RectTransform content;
 		/// <summary>0 at the bottom of the content, 1 at the top.</summary>

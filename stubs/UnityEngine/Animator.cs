@@ -1,5 +1,5 @@
-// Stand-in for Unity's Animator (UnityEngine.Animator, AnimatorStateInfo, AnimatorClipInfo, AnimationClip,
-// StateMachineBehaviour). No controller asset: every state plays one blank clip of one second.
+// Stand-in for Unity's Animator (UnityEngine.Animator, AnimatorStateInfo, AnimatorClipInfo, StateMachineBehaviour).
+// No controller asset: every state plays one blank clip of one second.
 // Play(name) enters a state that loops on; SetTrigger(name) enters a state of that name which, once its
 // clip has played, gives way to the state it interrupted.
 using System;
@@ -7,12 +7,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AnimationClip : Object
-	{
-		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
-		public float length { get; }
-	}
-
 	public struct AnimatorStateInfo
 	{
 		internal string name;
@@ -21,14 +15,10 @@ namespace UnityEngine
 		public bool IsName(string name) => name == this.name;
 	}
 
-	public struct AnimatorClipInfo
-	{
-		public AnimationClip clip { get; internal set; }
-	}
+	public struct AnimatorClipInfo { }
 
-	public abstract class StateMachineBehaviour : ScriptableObject
+	public abstract class StateMachineBehaviour : Object
 	{
-		public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 	}
 
@@ -53,8 +43,7 @@ namespace UnityEngine
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => Info(state, time);
 		/// <summary>The state a triggered state will give way to; empty when none follows.</summary>
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => back == null ? new AnimatorStateInfo() : Info(back, 0);
-		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) =>
-			new[] { new AnimatorClipInfo { clip = new AnimationClip(state, ClipLength) } };
+		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[1];
 
 		/// <summary>Host: attaches a behaviour to a named state, as the controller asset would.</summary>
 		public void AddBehaviour(string stateName, StateMachineBehaviour b)
@@ -68,19 +57,14 @@ namespace UnityEngine
 
 		void Enter(string name, string returnTo)
 		{
-			Notify(state, false);
+			if (behaviours.TryGetValue(state, out var list))
+			{
+				var info = Info(state, time);
+				foreach (var b in list.ToArray()) b.OnStateExit(this, info, 0);
+			}
 			state = name;
 			back = returnTo;
 			time = 0;
-			Notify(state, true);
-		}
-
-		void Notify(string name, bool enter)
-		{
-			if (!behaviours.TryGetValue(name, out var list)) return;
-			var info = Info(name, time);
-			foreach (var b in list.ToArray())
-				if (enter) b.OnStateEnter(this, info, 0); else b.OnStateExit(this, info, 0);
 		}
 
 		void Update()

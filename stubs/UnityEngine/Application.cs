@@ -55,7 +55,7 @@ namespace UnityEngine
 		static void Set(string key, string value) { Prefs[key] = value; Save(); }
 
 		public static int GetInt(string key, int defaultValue = 0) => Get(key, 'i') is string s ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
+		public static string GetString(string key, string defaultValue) => Get(key, 's') ?? defaultValue;
 		public static void SetInt(string key, int value) => Set(key, "i" + value.ToString(CultureInfo.InvariantCulture));
 		public static void SetString(string key, string value) => Set(key, "s" + value);
 		public static bool HasKey(string key) => Prefs.ContainsKey(key);
@@ -94,10 +94,10 @@ namespace UnityEngine
 	/// <summary>Only reached on Android: Java objects with nothing behind them, but for DisplayMetrics' size (the screen's).</summary>
 	public class AndroidJavaObject : IDisposable
 	{
-		public AndroidJavaObject(string className, params object[] args) { }
+		public AndroidJavaObject(string className) { }
 		public T GetStatic<T>(string fieldName) => Make<T>();
 		public T Get<T>(string fieldName) => fieldName == "widthPixels" ? (T)(object)Screen.width : fieldName == "heightPixels" ? (T)(object)Screen.height : Make<T>();
-		public T Call<T>(string methodName, params object[] args) => Make<T>();
+		public T Call<T>(string methodName) => Make<T>();
 		public void Call(string methodName, params object[] args) { }
 		public void Dispose() { }
 		static T Make<T>() => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("") : default;

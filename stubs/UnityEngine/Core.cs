@@ -13,7 +13,6 @@ namespace UnityEngine
 	public partial class GameObject : Object { }
 	public partial class Transform : Component { }
 	public partial class RectTransform : Transform { }
-	public partial class ScriptableObject : Object { }
 
 	public partial class Object
 	{
@@ -99,12 +98,12 @@ namespace UnityEngine
 		public T GetComponent<T>() { foreach (var c in comps) if (c is T t) return t; return default; }
 		internal Component GetComponent(Type type) => comps.FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { var l = new List<T>(); Collect(l, includeInactive); return l.ToArray(); }
-		void Collect<T>(List<T> l, bool inactive)
+		public T[] GetComponentsInChildren<T>() { var l = new List<T>(); Collect(l); return l.ToArray(); }
+		void Collect<T>(List<T> l)
 		{
-			if (!inactive && !activeInHierarchy) return;
+			if (!activeInHierarchy) return;
 			l.AddRange(comps.OfType<T>());
-			foreach (var k in tr.kids) k.gameObject.Collect(l, inactive);
+			foreach (var k in tr.kids) k.gameObject.Collect(l);
 		}
 		public T GetComponentInParent<T>()
 		{
@@ -127,7 +126,7 @@ namespace UnityEngine
 		public string tag { get => go.tag; set => go.tag = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
+		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 	}
 

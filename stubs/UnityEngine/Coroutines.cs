@@ -1,27 +1,25 @@
-// Stand-in for Unity's coroutines (UnityEngine.Coroutine, YieldInstruction, WaitForSeconds, WaitForEndOfFrame,
-// AsyncOperation): iterators resumed by the frame loop; they stop with their object.
+// Stand-in for Unity's coroutines (UnityEngine.Coroutine, WaitForSeconds, WaitForEndOfFrame, AsyncOperation):
+// iterators resumed by the frame loop; they stop with their object.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForEndOfFrame { }
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		public bool isDone { get; internal set; }
 		public float progress => isDone ? 1f : 0f;
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal static readonly List<Coroutine> running = new List<Coroutine>();
 		internal MonoBehaviour owner;
@@ -86,7 +84,6 @@ namespace UnityEngine
 		}
 
 		public void StopCoroutine(IEnumerator routine) { foreach (var c in Coroutine.running) if (c.owner == this && c.root == routine) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() { foreach (var c in Coroutine.running) if (c.owner == this) c.done = true; }
 	}
 }

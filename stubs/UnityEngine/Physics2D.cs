@@ -59,7 +59,7 @@ namespace UnityEngine
 		public Vector2 velocity;
 		public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
 		/// <summary>Mass 1: the force changes the velocity at the next physics step.</summary>
-		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) { this.force += force; }
+		public void AddForce(Vector2 force, ForceMode2D mode) { this.force += force; }
 		public void MovePosition(Vector2 position) { this.position = position; }
 
 		internal void Simulate(float dt)
@@ -74,7 +74,6 @@ namespace UnityEngine
 	{
 		public Collider2D collider;
 		public Transform transform => collider ? collider.transform : null;
-		public static implicit operator bool(RaycastHit2D hit) => hit.collider;
 	}
 
 	public static class Physics2D
@@ -83,13 +82,10 @@ namespace UnityEngine
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
 		/// <summary>Every caller casts with a zero direction: the hit is the collider under the origin.</summary>
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity) =>
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) =>
 			new RaycastHit2D { collider = Under(origin) };
 
-		public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore = true)
-		{
-			if (ignore) ignored.Add((collider1, collider2)); else ignored.Remove((collider1, collider2));
-		}
+		public static void IgnoreCollision(Collider2D collider1, Collider2D collider2) { ignored.Add((collider1, collider2)); }
 
 		/// <summary>The topmost (least z, then last made) enabled collider on an active object at the point.</summary>
 		internal static Collider2D Under(Vector2 point)

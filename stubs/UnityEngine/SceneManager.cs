@@ -23,7 +23,7 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() => new Scene(active);
 		public static Scene GetSceneAt(int index) => GetActiveScene();
 		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) { Request(sceneName); }
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) =>
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) =>
 			Request(sceneName) ? op = new AsyncOperation() : null;
 
 		static bool Request(string name)

@@ -21,7 +21,7 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 		Vector3 lossyScale => par == null ? ls : Mul(par.lossyScale, ls);
 		internal Transform root => par == null ? this : par.root;
-		public Transform parent { get => par; set => SetParent(value); }
+		public Transform parent => par;
 		public Transform GetChild(int index) => kids[index];
 		public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 

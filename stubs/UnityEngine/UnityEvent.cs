@@ -13,7 +13,7 @@ namespace UnityEngine.Events
 		public void Invoke() { foreach (var c in calls.ToArray()) c(); }
 	}
 
-	public abstract class UnityEvent<T0>
+	public class UnityEvent<T0>
 	{
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
