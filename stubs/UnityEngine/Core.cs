@@ -38,6 +38,8 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).transform.root.gameObject.scn = Engine.Ddol;
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation);
 		public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>(false).FirstOrDefault();
+		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object =>
+			Engine.Comps().Where(c => !c.dead && (includeInactive || c.go.activeInHierarchy)).OfType<T>().ToArray();
 	}
 
 	public partial class GameObject
@@ -47,6 +49,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool self = true;
 		[NonSerialized] internal string scn = SceneManagement.SceneManager.active;
 		public string tag = "Untagged";
+		public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
 
 		public GameObject(string name)
 		{
