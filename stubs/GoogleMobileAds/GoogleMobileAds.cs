@@ -97,10 +97,12 @@ namespace GoogleMobileAds.Api
 	{
 		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed;
 
-		readonly string adUnitId;
+		readonly string adUnitId, kind;
 		AdRequest request;
 
-		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+		public InterstitialAd(string adUnitId) : this(adUnitId, "interstitial") { }
+
+		protected InterstitialAd(string adUnitId, string kind) { this.adUnitId = adUnitId; this.kind = kind; }
 
 		public void LoadAd(AdRequest request)
 		{
@@ -114,42 +116,29 @@ namespace GoogleMobileAds.Api
 		{
 			if (request == null)
 				return;
-			EngineHost.Print("[ad] interstitial " + adUnitId + " opened (" + request + ")");
+			Print("opened (" + request + ")");
 			request = null;
 			OnAdOpening?.Invoke(this, EventArgs.Empty);
-			EngineHost.Print("[ad] interstitial " + adUnitId + " closed");
+			Opened();
+			Print("closed");
 			OnAdClosed?.Invoke(this, EventArgs.Empty);
 		}
+
+		protected virtual void Opened() { }
+
+		protected void Print(string line) => EngineHost.Print("[ad] " + kind + " " + adUnitId + " " + line);
 	}
 
-	public class RewardedAd
+	public class RewardedAd : InterstitialAd
 	{
-		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnUserEarnedReward;
+		public event EventHandler<EventArgs> OnUserEarnedReward;
 
-		readonly string adUnitId;
-		AdRequest request;
+		public RewardedAd(string adUnitId) : base(adUnitId, "rewarded") { }
 
-		public RewardedAd(string adUnitId) { this.adUnitId = adUnitId; }
-
-		public void LoadAd(AdRequest request)
+		protected override void Opened()
 		{
-			this.request = request;
-			OnAdLoaded?.Invoke(this, EventArgs.Empty);
-		}
-
-		public bool IsLoaded() => request != null;
-
-		public void Show()
-		{
-			if (request == null)
-				return;
-			EngineHost.Print("[ad] rewarded " + adUnitId + " opened (" + request + ")");
-			request = null;
-			OnAdOpening?.Invoke(this, EventArgs.Empty);
-			EngineHost.Print("[ad] rewarded " + adUnitId + " reward earned");
+			Print("reward earned");
 			OnUserEarnedReward?.Invoke(this, EventArgs.Empty);
-			EngineHost.Print("[ad] rewarded " + adUnitId + " closed");
-			OnAdClosed?.Invoke(this, EventArgs.Empty);
 		}
 	}
 }
