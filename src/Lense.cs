@@ -87,7 +87,7 @@ public class Lense : MonoBehaviour
 
     private void OnMouseDrag()
     {
-        if (DifficultyController.instance.difficulty == 2 && isCanMove)
+        if (DifficultyController.instance.difficulty == 2 && isCanMove && (name != "LenseCyber" || PlayerPrefs.HasKey("CyberLens")))
         {
             isPatient = false;
             isBack = false;

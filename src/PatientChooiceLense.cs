@@ -54,15 +54,18 @@ public class PatientChooiceLense : MonoBehaviour
     public void GlassHide()
     {
         glass.SetActive(false);
+        BufferManager.isChooiceGlass = false;
     }
 
     public void LenseHide()
     {
         lense.SetActive(false);
+        BufferManager.isChooiceLense = false;
     }
 
     public void CyberLensHide()
     {
         cyberLens.SetActive(false);
+        BufferManager.isChooiceCyberLens = false;
     }
 }

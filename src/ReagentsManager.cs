@@ -54,7 +54,7 @@ public partial class ReagentsManager : MonoBehaviour
     /// <summary>
     /// name and tag must be a matching reagent/bacterium pair so both lists shrink together and
     /// stay aligned. The int overload of Random.Range excludes its maximum. With both lists empty,
-    /// the indexing below throws.
+    /// there is no next tray and nothing is picked.
     /// </summary>
     public void SetRandomTray(string name, string tag)
     {       
@@ -69,6 +69,8 @@ public partial class ReagentsManager : MonoBehaviour
                 trays.RemoveAt(i);
             }
         }
+        if (listReagentInactive.Count == 0)
+            return;
         int rnd = Random.Range(0, listReagentInactive.Count);
         string rndReagentName = listReagentInactive[rnd];
         activeReagentTag = listBacteriunmTag[rnd];

@@ -41,6 +41,7 @@ public class UICheckEyesPause : MonoBehaviour {
     public void BtnMainMenu()
     {
         SceneLoader.Instance.SwitchToScene(Scenes.MainMenu);
+        UIController.instance.isPause = false;
         // Time scale carries across scene loads, so it is reset here or the menu would open
         // frozen.
         Time.timeScale = 1;        

@@ -69,6 +69,20 @@ public class CheckEyesTests
     }
 
     [Fact]
+    public void AfterPauseAndMainMenuTheNextCheckStillAnswersAClick()
+    {
+        var output = HostRun.Play(Start + "press BtnPause;wait 1;press BtnMainMenu;wait 3;press BtnEyesTest;wait 3;click -7.89 1.5;wait 1;show DandrufCamera");
+        Assert.Contains("[host] DandrufCamera active=True tag=Untagged pos=(-7.89, 1.5, -10)", output);
+    }
+
+    [Fact]
+    public void TheMenusPlayButtonLeadsToACheckPlayedAsOnTwoPlus()
+    {
+        var output = HostRun.Play("wait 3;press BtnPlay;wait 3;click -7.89 1.5;wait 1;show DandrufCamera");
+        Assert.Contains("[host] DandrufCamera active=True tag=Untagged pos=(-7.89, 1.5, -10)", output);
+    }
+
+    [Fact]
     public void OnFivePlusTheDraggedFlakeCarriesTheLens()
     {
         var data = HostRun.NewDataFolder();

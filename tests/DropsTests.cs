@@ -36,6 +36,7 @@ public class DropsTests
         Assert.Contains("[host] TrayReagentRed active=False", output);
         Assert.Contains("[host] BacteriumBlue1 active=True", output);
         Assert.Equal(9, Count(output, "[sound] drop"));
+        Assert.DoesNotContain("Exception", output);
         Assert.Contains("[sound] hp-31", output);
         Assert.Contains("[sound] hp-33", output);
         Assert.Contains("[sound] Yspeshno vupolneno", output);

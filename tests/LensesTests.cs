@@ -41,6 +41,24 @@ public class LensesTests
     }
 
     [Fact]
+    public void ARemovedItemIsNotWornInTheSurgery()
+    {
+        // Seed 1 asks for the red glass: the green lens goes on first and is taken off again.
+        var output = HostRun.Play("wait 3;press BtnChooseLens;wait 2;click -6.89 0;wait 3;click -6.89 3.6;wait 6;show Glass;show Lense", null, "--seed 1");
+        Assert.Contains("[sound] hp-24", output);
+        Assert.Matches(@"\[host\] Glass active=True(.*\n)*\[host\] Lense active=False", output);
+    }
+
+    [Fact]
+    public void OnFivePlusTheUnboughtCyberLensCannotBeDraggedOn()
+    {
+        var output = HostRun.Play("wait 3;press BtnChooseLens;press BtnDifficulty5;wait 2;drag -6.89 -3.6 6 1 1;wait 5;show LenseCyber;show PanelBuy");
+        Assert.Contains("[host] LenseCyber active=True tag=CyberLens pos=(-6.89, -3.6, 1)", output);
+        Assert.Contains("[host] PanelBuy active=True", output);
+        Assert.DoesNotContain("[sound] ZvykZaleta", output);
+    }
+
+    [Fact]
     public void LockedCyberLensOpensTheBuyPanel_TheStoreRefuses_CloseHidesIt()
     {
         var output = HostRun.Play("wait 3;press BtnChooseLens;wait 2;click -6.89 -3.6;wait 1;show BtnBuy;press BtnBuy;press BtnClose;wait 1;show BtnBuy;show LenseCyber");

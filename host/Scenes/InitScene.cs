@@ -46,7 +46,7 @@ static class InitSceneBuilder
 
 		GameObject ui = Go("UIController");
 		ui.AddComponent<UIController>();
-		Go("DifficultyController", ui.transform).AddComponent<DifficultyController>();
+		Go("DifficultyController", ui.transform).AddComponent<DifficultyController>().difficulty = 1;
 		Go("ManagerMiniGame").AddComponent<ManagerMiniGame>();
 		Go("ManagerRewardedVideo").AddComponent<ManagerRewardedVideo>();
 		Go("KeyListener").AddComponent<KeyListener>();
