@@ -22,6 +22,7 @@ static class Program
 			if (args[i] == "--data") data = args[++i];
 			else if (args[i] == "--seed") seed = int.Parse(args[++i]);
 			else if (args[i] == "--mobile") EngineHost.MobilePlatform = true;
+			else if (args[i] == "--speed") InitSceneBuilder.Speed = F(args[++i]);
 		}
 		Directory.CreateDirectory(data);
 		EngineHost.DataPath = data;
@@ -54,9 +55,11 @@ static class Program
 			case "wait": EngineHost.Run(F(a[1])); break;
 			case "click":
 				Mouse(F(a[1]), F(a[2]));
-				Click(true);
-				Click(false);
+				int button = a.Length > 3 ? int.Parse(a[3]) : 0;
+				Click(true, button);
+				Click(false, button);
 				break;
+			case "scroll": EngineHost.SetScroll(F(a[1])); EngineHost.Step(); break;
 			case "drag":
 				Mouse(F(a[1]), F(a[2]));
 				Click(true);
@@ -95,9 +98,9 @@ static class Program
 		EngineHost.SetMouse(new Vector3((x - o.x) / (u.x - o.x), (y - o.y) / (u.y - o.y), 0));
 	}
 
-	static void Click(bool down)
+	static void Click(bool down, int button = 0)
 	{
-		EngineHost.SetMouseButton(0, down);
+		EngineHost.SetMouseButton(button, down);
 		EngineHost.Step();
 	}
 

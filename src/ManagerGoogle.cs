@@ -67,14 +67,21 @@ public class ManagerGoogle : MonoBehaviour
         AdsInterop.RefreshBannerAd(pos, size);
     }
 
+    /// <summary>
+    /// The panel behind the small banner (Plashka) is sized to the banner and shown with it.
+    /// </summary>
     public void ShowSmallBanner(bool use_home_ads)
     {
-        if (!IsAdmobDisabled()) AdsInterop.ShowBannerAd(use_home_ads);
+        if (IsAdmobDisabled()) return;
+        AdsInterop.ShowBannerAd(use_home_ads);
+        Plashka_Controller.Instance.Get_Size_Banner();
+        Plashka_Controller.Instance.Show_Plashka(true);
     }
 
     public void HideSmallBanner(bool hide)
     {
         AdsInterop.HideBannerAd();
+        Plashka_Controller.Instance.Show_Plashka(false);
     }
 
     public void RefreshNativeBanner(AdsInterop.AdPosition pos, AdsInterop.AdSize size)
@@ -101,7 +108,7 @@ public class ManagerGoogle : MonoBehaviour
     {
         PlayerPrefs.SetInt(admob_disabled_key, 1);
         PlayerPrefs.Save();
-        AdsInterop.HideBannerAd();
+        HideSmallBanner(true);
         AdsInterop.HideNativeAd();
         AdsInterop.DisableAds();
     }

@@ -61,11 +61,12 @@ public class LensesTests
     [Fact]
     public void LockedCyberLensOpensTheBuyPanel_TheStoreRefuses_CloseHidesIt()
     {
-        var output = HostRun.Play("wait 3;press BtnChooseLens;wait 2;click -6.89 -3.6;wait 1;show BtnBuy;press BtnBuy;press BtnClose;wait 1;show BtnBuy;show LenseCyber");
+        var output = HostRun.Play("wait 3;press BtnChooseLens;wait 2;click -6.89 -3.6;wait 1;show BtnBuy;press BtnBuy;wait 1;press BtnBuy;press BtnClose;wait 1;show BtnBuy;show LenseCyber");
         var buy = output.Split('\n').Where(l => l.StartsWith("[host] BtnBuy")).ToList();
         Assert.StartsWith("[host] BtnBuy active=True tag=Untagged pos=(0, -150, 0)", buy[0]);
         Assert.StartsWith("[host] BtnBuy active=True tag=Untagged pos=(0, 0, 0)", buy[1]);
-        Assert.Contains("[store] purchase cyberlens: not paid", output);
+        // The first press starts the store, the second asks it.
+        Assert.Matches(@"\[host\] BtnBuy (.*\n)*\[store\] billing started.*\n\[store\] inventory: nothing bought\n(.*\n)*\[store\] purchase cyberlens: not paid", output);
         Assert.Contains("[host] LenseCyber active=True tag=CyberLens pos=(-6.89, -3.6, 0)", output);
         Assert.DoesNotContain("[sound] ZvykZaleta", output);
     }

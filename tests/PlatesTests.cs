@@ -28,6 +28,14 @@ public class PlatesTests
         Assert.Contains("[scene] OculistCabinet loaded", output.Substring(win));
     }
 
+    [Fact]
+    public void EscapeLeavesForTheMainMenu_ASecondOneDuringTheChangeDoesNothing()
+    {
+        var output = HostRun.Play("wait 3;press BtnDaltonism;wait 3;key Escape;key Escape;wait 3;scene");
+        Assert.Contains("[host] scene MainMenu", output);
+        Assert.Equal(2, Count(output, "[scene] MainMenu loaded"));
+    }
+
     [Theory]
     [InlineData("BtnDaltonism")]
     [InlineData("BtnBlurSymbol")]

@@ -47,6 +47,7 @@ public class ServicesInProcessTests(Booted game)
     [Fact]
     public void Store_GrantsOnlyOnPurchaseEvent_AndAdsStayOffAcrossStarts()
     {
+        game.Do(() => BillingManager.Instance.Purchase(BillingManager.Products.SKU_CYBER_LENS));
         Assert.Contains("[store] purchase cyberlens: not paid", game.Do(() => BillingManager.Instance.Purchase(BillingManager.Products.SKU_CYBER_LENS)));
         Assert.Equal(0, PlayerPrefs.GetInt("CyberLens"));
         game.Do(() => OpenIABEventManager.OnPurchaseSucceeded(new Purchase("cyberlens")));
@@ -66,19 +67,6 @@ public class ServicesInProcessTests(Booted game)
         Assert.False(RateMeModule.Instance.rate_me_panel.activeInHierarchy);
         Assert.Equal(1, PlayerPrefs.GetInt("RateMeModule:closed"));
         Assert.False(RateMeModule.Instance.ShowDialogue());
-    }
-
-    [Fact]
-    public void SpeedGame_WheelScalesTime_MiddleClickResets()
-    {
-        var speed = new GameObject("Speed").AddComponent<ManagerSpeedGame>();
-        speed.speedValue = 0.5f;
-        Assert.Contains("[gui] Scale tyme: 0.5", game.Do(() => EngineHost.SetScroll(-1)));
-        Assert.Equal(0.5f, Time.timeScale);
-        Assert.Contains("[gui] Scale tyme: 0.5 gone", game.Do(() => EngineHost.SetMouseButton(2, true)));
-        EngineHost.SetMouseButton(2, false);
-        Assert.Equal(1f, Time.timeScale);
-        Object.Destroy(speed.gameObject);
     }
 
     [Fact]

@@ -61,13 +61,21 @@ public class ServicesTests
     }
 
     [Fact]
-    public void Ads_SmallBannerFollowsSceneLists_OnMobile()
+    public void Ads_SmallBannerAndItsBackdropFollowSceneLists_OnMobile_NeitherWithAdsOff()
     {
-        string log = HostRun.Play(ToCheckEyesAndBack, options: "--mobile");
+        const string ToCheckEyesAndBackShowingTheBackdrop = "wait 4;press BtnPlay;wait 3;show Plashka;press BtnPause;wait 1;press BtnMainMenu;wait 3;show Plashka";
+        string log = HostRun.Play(ToCheckEyesAndBackShowingTheBackdrop, options: "--mobile");
         string banner = "[ad] neatplug banner ca-app-pub-3940256099942544/6300978111";
         Assert.DoesNotContain(banner, log[..log.IndexOf("[scene] MainMenu loaded")]);
-        InOrder(log, "[scene] MainMenu loaded", banner + " shown 320x50 Bottom_Centered", "[scene] CheckEyes loaded",
-            banner + " hidden", "[scene] MainMenu loaded");
+        InOrder(log, "[scene] MainMenu loaded", banner + " shown 320x50 Bottom_Centered", "[log] Size banner  = (320.00, 50.00)",
+            "[scene] CheckEyes loaded", "[host] Plashka", "Image enabled=True", banner + " hidden", "[scene] MainMenu loaded",
+            "[host] Plashka", "Image enabled=False");
+
+        string data = HostRun.NewDataFolder();
+        File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"ManagerGoogle:admob_disabled\":\"i1\"}");
+        log = HostRun.Play(ToCheckEyesAndBackShowingTheBackdrop, data, "--mobile");
+        Assert.DoesNotContain(banner, log);
+        Assert.DoesNotContain("Image enabled=True", log);
     }
 
     [Fact]

@@ -74,6 +74,13 @@ public class StartTests
     }
 
     [Fact]
+    public void SpeedOptionAddsTheSpeedControl_TheWheelScalesTime_AMiddleClickResetsIt()
+    {
+        var output = HostRun.Play(Boot + "scroll -1;wait 1;click 0 0 2;wait 1", options: "--speed 0.5");
+        Assert.Matches(@"\[gui\] Scale tyme: 0.5\n(.*\n)*\[gui\] Scale tyme: 0.5 gone", output);
+    }
+
+    [Fact]
     public void CheatUpDownUpDownLoadsTheLift()
     {
         Assert.Contains("Lift", HostRun.Play(Boot + "press BtnUp;press BtnDown;press BtnUp;press BtnDown;wait 1;scene").Split('\n').Last(l => l.StartsWith("[host] scene")));

@@ -11,6 +11,7 @@ static class BlurSymbolBuilder
 
 	public static void Build()
 	{
+		EscapeToMenu();
 		Cam(0, 0, 5);
 		Art("Background", null, 0, 0, 17.8f, 10);
 		Art("TV", null, 0, 1, 6, 4);

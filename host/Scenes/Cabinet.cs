@@ -6,6 +6,7 @@ static class CabinetBuilder
 {
 	public static void Build()
 	{
+		EscapeToMenu();
 		Animator cam = Cam(0, 0, 5).gameObject.AddComponent<Animator>();
 		Art("Background", null, 0, 0, 17.8f, 10);
 		GameObject doctor = Go("Peppa", null, 2, -1);

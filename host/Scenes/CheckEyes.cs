@@ -16,6 +16,7 @@ static class CheckEyesBuilder
 
 	public static void Build()
 	{
+		EscapeToMenu();
 		Cam(0, 0, 5);
 		GameObject table = Art("Table", null, 3, 0, 4, 6).gameObject;
 		GameObject blue = Art("BlueBackground", null, 0, 0, 17.8f, 10).gameObject;

@@ -7,6 +7,7 @@ static class ChooiceContactLensesBuilder
 {
 	public static void Build()
 	{
+		EscapeToMenu();
 		Cam(0, 0, 5);
 		Art("Background", null, 0, 0, 17.8f, 10);
 		Go("AnchorManager").AddComponent<AnchorManager>();

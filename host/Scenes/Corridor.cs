@@ -12,6 +12,7 @@ static class CorridorBuilder
 
 	public static void Build()
 	{
+		EscapeToMenu();
 		Camera cam = Cam(0, 0, 5);
 		cam.transform.position = new Vector3(0, 0, -20);
 		cam.gameObject.AddComponent<CameraAspectBehaviour>();

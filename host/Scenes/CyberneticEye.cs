@@ -8,6 +8,7 @@ static class CyberneticEyeBuilder
 {
 	public static void Build()
 	{
+		EscapeToMenu();
 		Camera cam = Cam(0, 0, 5);
 		CyberneticEyeController eye = Go("CyberneticEyeController").AddComponent<CyberneticEyeController>();
 		eye.blur = cam.gameObject.AddComponent<Blur>();

@@ -11,6 +11,7 @@ static class DaltonismBuilder
 
 	public static void Build()
 	{
+		EscapeToMenu();
 		Cam(0, 0, 5);
 		Art("Background", null, 0, 0, 17.8f, 10);
 		Transform prefabs = Prefabs();

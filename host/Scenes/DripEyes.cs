@@ -11,6 +11,7 @@ static class DripEyesBuilder
 
 	public static void Build()
 	{
+		EscapeToMenu();
 		// Half-width 7.47 at 16:9: the panels' x from ControllerDripEye.Start is the -0.27 that the pause's resume sends them back to.
 		Cam(0, 0, 4.2f);
 		Art("Background", null, 0, 0, 15, 8.4f);

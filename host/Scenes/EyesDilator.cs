@@ -6,6 +6,7 @@ static class EyesDilatorBuilder
 {
 	public static void Build()
 	{
+		EscapeToMenu();
 		Cam(0, 0, 5);
 		Art("Background", null, 0, 0, 17.8f, 10);
 		GameObject eye = Art("Eye", null, 2.5f, 0, 6, 4).gameObject;

@@ -6,6 +6,7 @@ static class EyesDilatorDeleteBuilder
 {
 	public static void Build()
 	{
+		EscapeToMenu();
 		Cam(0, 0, 5);
 		Art("Background", null, 0, 0, 17.8f, 10);
 		DilatorDeleteController game = Go("DilatorDeleteController").AddComponent<DilatorDeleteController>();

@@ -1,5 +1,4 @@
 // InitScene: the boot scene with the objects that live across scenes.
-using DG.Tweening;
 using FenveFen;
 using RateMePlugin;
 using UnityEngine;
@@ -8,6 +7,9 @@ using static Make;
 
 static class InitSceneBuilder
 {
+	/// <summary>The host's --speed: the developer's speed control dropped into the first scene.</summary>
+	public static float? Speed;
+
 	public static void Build()
 	{
 		Cam(0, 0, 5);
@@ -24,7 +26,7 @@ static class InitSceneBuilder
 		GameObject google = Go("ManagerGoogle");
 		google.AddComponent<ManagerGoogle>();
 		// BillingManager does not keep itself across scenes: it shares ManagerGoogle's object, which does.
-		BillingManager billing = google.AddComponent<BillingManager>();
+		google.AddComponent<BillingManager>();
 
 		GameObject rate = Go("RateMeModule");
 		RateMeModule module = rate.AddComponent<RateMeModule>();
@@ -53,7 +55,7 @@ static class InitSceneBuilder
 		Go("ScreenShotTaker").AddComponent<ScreenShotTaker>();
 		GameObject plashka = Go("Plashka_Controller");
 		Set(plashka.AddComponent<Plashka_Controller>(), "Plashka", Ui<Image>("Plashka", NewCanvas("PlashkaCanvas", plashka.transform), 0, -500, 320, 50));
-		// No script of the game calls Init: the boot starts billing once the scene is awake.
-		DOVirtual.DelayedCall(0, billing.Init);
+		if (Speed != null)
+			Go("ManagerSpeedGame").AddComponent<ManagerSpeedGame>().speedValue = Speed.Value;
 	}
 }

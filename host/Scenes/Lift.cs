@@ -7,6 +7,7 @@ static class LiftBuilder
 {
 	public static void Build()
 	{
+		EscapeToMenu();
 		Cam(-4.5f, 0, 3.5f);
 		Lift lift = Go("Lift").AddComponent<Lift>();
 		lift.liftRoom = Go("LiftRoom");

@@ -83,6 +83,12 @@ static class Make
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 	}
 
+	/// <summary>Escape back to the main menu, as every scene after the menu holds it.</summary>
+	public static void EscapeToMenu()
+	{
+		Go("SwitchBackToScene").AddComponent<SwitchBackToScene>().target_scene = FenveFen.Scenes.MainMenu;
+	}
+
 	public static AudioClip Clip(string name)
 	{
 		return Resources.Load<AudioClip>(name);

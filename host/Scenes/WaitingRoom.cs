@@ -9,6 +9,7 @@ static class WaitingRoomBuilder
 
 	public static void Build()
 	{
+		EscapeToMenu();
 		Cam(0, 0, 5);
 		Art("Background", null, 0, 0, 17.8f, 10);
 		WaitingRoomController room = Go("WaitingRoomController").AddComponent<WaitingRoomController>();
