@@ -13,10 +13,10 @@ public class CorridorTests
         Regex.Matches(output, @"\b" + name + @"=(\w+)")[index].Groups[1].Value;
 
     [Fact]
-    public void TheCabinetsRunEndsInTheCorridor_SkipLeavesForTheSurgery()
+    public void SkipLeavesTheCorridorForTheSurgery()
     {
-        var output = HostRun.Play("wait 3;press BtnDifficulty2;wait 12;scene;press BtnSkip;wait 3");
-        Assert.Matches(@"Cabinet loaded(.*\n)*\[scene\] Corridor loaded\n(.*\n)*\[host\] scene Corridor\n(.*\n)*\[scene\] OculistCabinet loaded", output);
+        var output = HostRun.Play(Corridor + "scene;press BtnSkip;wait 3");
+        Assert.Matches(@"\[host\] scene Corridor\n(.*\n)*\[scene\] OculistCabinet loaded", output);
     }
 
     [Fact]

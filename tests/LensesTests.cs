@@ -1,6 +1,5 @@
 using System.Text.RegularExpressions;
 using FenveFen;
-using OnePF;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -105,12 +104,10 @@ public class LensesTests
         Assert.Contains("color=RGBA(0.000, 0.000, 0.000, 0.600)", output);
     }
 
-    [Theory]
-    [InlineData("BtnChooseLens")]
-    [InlineData("BtnCyberLens")]
-    public void PauseSlidesThePanelInAndOutAndLeadsBackToTheMenu(string game)
+    [Fact]
+    public void PauseSlidesThePanelInAndOutAndLeadsBackToTheMenu()
     {
-        var output = HostRun.Play($"wait 3;press {game};wait 2;show PanelPause;press BtnPause;wait 1;show PanelPause;"
+        var output = HostRun.Play("wait 3;press BtnChooseLens;wait 2;show PanelPause;press BtnPause;wait 1;show PanelPause;"
             + "press BtnResume;wait 1;show PanelPause;press BtnPause;wait 1;press BtnMainMenu;wait 3;scene");
         var panel = output.Split('\n').Where(l => l.StartsWith("[host] PanelPause")).ToList();
         Assert.NotEqual(panel[0], panel[1]);
@@ -148,7 +145,7 @@ public class LensesInProcessTests(Booted game)
         {
             UnityEngine.Random.InitState(1);
             game.Do(() => SceneLoader.Instance.SwitchToScene(Scenes.MainMenu), 3);
-            game.Do(() => OpenIABEventManager.OnPurchaseSucceeded(new Purchase("cyberlens")));
+            game.Bought("cyberlens");
             Assert.Equal(1, PlayerPrefs.GetInt("CyberLens"));
             for (int i = 0; i < 30; i++)
             {

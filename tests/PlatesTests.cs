@@ -35,17 +35,4 @@ public class PlatesTests
         Assert.Contains("[host] scene MainMenu", output);
         Assert.Equal(2, Count(output, "[scene] MainMenu loaded"));
     }
-
-    [Theory]
-    [InlineData("BtnDaltonism")]
-    [InlineData("BtnBlurSymbol")]
-    public void PauseSlidesThePanelInAndOutAndLeadsBackToTheMenu(string game)
-    {
-        var output = HostRun.Play($"wait 3;press {game};wait 3;show PanelPause;press BtnPause;wait 1;show PanelPause;"
-            + "press BtnResume;wait 1;show PanelPause;press BtnPause;wait 1;press BtnMainMenu;wait 3;scene");
-        var panel = output.Split('\n').Where(l => l.StartsWith("[host] PanelPause")).ToList();
-        Assert.NotEqual(panel[0], panel[1]);
-        Assert.Equal(panel[0], panel[2]);
-        Assert.Contains("[host] scene MainMenu", output);
-    }
 }

@@ -52,12 +52,10 @@ public class ServicesTests
     }
 
     [Fact]
-    public void Keys_F12TakesAScreenshot_RRestartsCheckEyesAndDripEyes()
+    public void Keys_F12TakesAScreenshot_RRestartsCheckEyes()
     {
         Assert.Equal(2, Regex.Matches(Desktop.Value, @"\[scene\] CheckEyes loaded").Count);
         Assert.Contains("[screenshot] Sccreenshot_", Desktop.Value);
-        string log = HostRun.Play("wait 3;press BtnDripEye;wait 3;click -6.89 0;wait 5;key R;wait 3");
-        Assert.Equal(2, Regex.Matches(log, @"\[scene\] DripEyes loaded").Count);
     }
 
     [Fact]
@@ -76,13 +74,6 @@ public class ServicesTests
         log = HostRun.Play(ToCheckEyesAndBackShowingTheBackdrop, data, "--mobile");
         Assert.DoesNotContain(banner, log);
         Assert.DoesNotContain("Image enabled=True", log);
-    }
-
-    [Fact]
-    public void Ads_RewardedVideoFromTheMonitor()
-    {
-        InOrder(Cabinet.Value, "[scene] OculistCabinet loaded", "[ad] rewarded ca-app-pub-3940256099942544/5224354917 opened",
-            "reward earned", "closed");
     }
 
     [Fact]

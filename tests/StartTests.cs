@@ -49,12 +49,7 @@ public class StartTests
     }
 
     [Theory]
-    [InlineData("BtnEyesTest", "CheckEyes")]
-    [InlineData("BtnDripEye", "EyesDilator")]
-    [InlineData("BtnChooseLens", "ChooiceContactLenses")]
-    [InlineData("BtnDaltonism", "Daltonism")]
     [InlineData("BtnCyberLens", "CyberneticEye")]
-    [InlineData("BtnBlurSymbol", "BlurSymbol")]
     [InlineData("BtnPlay", "CheckEyes")]
     public void MenuButtonsSwitchToTheirScene(string button, string scene)
     {

@@ -2,10 +2,7 @@
 // comes back unpaid. Nothing here can make a purchase succeed: only the tests may raise that event.
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-
-[assembly: InternalsVisibleTo("Tests")]
 
 namespace OnePF
 {
@@ -65,8 +62,6 @@ namespace OnePF
 		internal static void OnQueryInventorySucceeded(Inventory inventory) => queryInventorySucceededEvent?.Invoke(inventory);
 		internal static void OnPurchaseFailed(int errorCode, string error) => purchaseFailedEvent?.Invoke(errorCode, error);
 		internal static void OnConsumePurchaseSucceeded(Purchase purchase) => consumePurchaseSucceededEvent?.Invoke(purchase);
-		// For tests only: the store itself never reports a purchase made.
-		internal static void OnPurchaseSucceeded(Purchase purchase) => purchaseSucceededEvent?.Invoke(purchase);
 	}
 
 	public static class OpenIAB

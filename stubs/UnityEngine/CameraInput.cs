@@ -26,8 +26,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 1920;
-		public static int height { get; internal set; } = 1080;
+		public static int width { get; } = 1920;
+		public static int height { get; } = 1080;
 		public static ScreenOrientation orientation => width >= height ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait;
 	}
 

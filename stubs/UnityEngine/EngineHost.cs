@@ -82,7 +82,6 @@ namespace UnityEngine
 		public static void SetKey(KeyCode key, bool down) { Input.Set((int)key + 3, down); }
 		/// <summary>Turns the mouse wheel; GetAxis("Mouse ScrollWheel") reports it next frame.</summary>
 		public static void SetScroll(float delta) { Input.scrolled = delta; }
-		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 
 		public static void Quit()
 		{
