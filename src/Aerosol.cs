@@ -147,6 +147,7 @@ public class Aerosol : MonoBehaviour
             positionLerp = 0f;
             isBack = true;
             AudioController.StopSound("Balonchik s kraskoi");
+            isSoundPlay = true;
         }
     }
 
@@ -211,6 +212,10 @@ public class Aerosol : MonoBehaviour
                 AudioController.StopSound("Balonchik s kraskoi");
                 isSoundPlay = true;
             }
+
+            gameObject.GetComponent<Animator>().SetBool("isPush", false);
+            aerosolParticle.Stop();
+            isPlayParticle = false;
         }
     }
 

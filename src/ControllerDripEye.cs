@@ -186,7 +186,8 @@ public class ControllerDripEye : MonoBehaviour {
 	IEnumerator BlotDead(){
 		yield return new WaitForSeconds (0);
 			animBlot.Play ("BlotBurn");
-			yield return new WaitForSeconds (animBlot.GetCurrentAnimatorClipInfo (0).Length);
+			yield return null;
+			yield return new WaitForSeconds (animBlot.GetCurrentAnimatorStateInfo (0).length);
 			Destroy (blot);
 		StartCoroutine (DeleteAerosol());
 		}

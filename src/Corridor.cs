@@ -188,9 +188,8 @@ public class Corridor : MonoBehaviour
 
     private void Update()
     {
-        // The N key ends a stethoscope check at once. This needs hearingObstacle to have been set
-        // by StartHearing.
-        if (Input.GetKeyDown(KeyCode.N))
+        // The N key ends a stethoscope check at once; outside a check it does nothing.
+        if (Input.GetKeyDown(KeyCode.N) && Peppa.IsHearing)
             EndHearing();
 
         Scrolling();
@@ -519,6 +518,13 @@ public class Corridor : MonoBehaviour
         tempObstacle = obstaclesInactive[Random.Range(0, obstaclesInactive.Count)];
         tempObstacleController = tempObstacle.GetComponent<Obstacle>();
 
+        // Only one redraw is made, so the same type can still come up twice in a row.
+        if (tempObstacleController.type == prevObs)
+        {
+            tempObstacle = obstaclesInactive[Random.Range(0, obstaclesInactive.Count)];
+            tempObstacleController = tempObstacle.GetComponent<Obstacle>();
+        }
+
         if (tempObstacleController.type == ObsType.Crutch)
         {
             // Crutch walkers use lanes 1..2 only, others use 1..3. Lanes index StartYCoordinates
@@ -528,13 +534,6 @@ public class Corridor : MonoBehaviour
         else
         {
             tempWalkingLineNumber = Random.Range(1, 4);
-        }
-
-        // Only one redraw is made, so the same type can still come up twice in a row.
-        if (tempObstacleController.type == prevObs)
-        {
-            tempObstacle = obstaclesInactive[Random.Range(0, obstaclesInactive.Count)];
-            tempObstacleController = tempObstacle.GetComponent<Obstacle>();
         }
 
         prevObs = tempObstacleController.type;

@@ -24,6 +24,11 @@ public class Dandruff : MonoBehaviour
     private bool isMovingDandruf;
 
     /// <summary>
+    /// Перхоть выбрана: увеличение или возврат запускается один раз при смене выбора
+    /// </summary>
+    private bool isSelected;
+
+    /// <summary>
     /// Серфетка
     /// </summary>
     public Serviette serviette;
@@ -75,8 +80,9 @@ public class Dandruff : MonoBehaviour
     {
         if (nameDandruf == gameObject.name)
         {
-            if (gameObject.transform.localScale.x != 1)
+            if (!isSelected)
             {
+                isSelected = true;
                 EnablePostEffects();
                 gameObject.transform.DOScale(1f, 1f);
                 gameObject.transform.DORotate(new Vector3(0f, 0f, 50f), 1f);
@@ -87,8 +93,9 @@ public class Dandruff : MonoBehaviour
         }
         else
         {
-            if (gameObject.transform.localScale.x != 0.2f)
+            if (isSelected)
             {
+                isSelected = false;
                 serviette.MoveLeft();
                 gameObject.GetComponent<Animator>().SetBool("isPlay", false);
                 gameObject.transform.DOMove(new Vector2(point.transform.position.x, point.transform.position.y), 1f);

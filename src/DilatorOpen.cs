@@ -27,8 +27,9 @@ public class DilatorOpen : MonoBehaviour
     private void OnMouseDown()
     {
         AudioController.PlaySound("knopka");
-        if (DifficultyController.instance.difficulty == 1)
+        if (DifficultyController.instance.difficulty == 1 && isOnePlay)
         {
+            isOnePlay = false;
             transform.DOScale(0.2f, 1);
             DilatorDeleteController.instance.isClose = true;
             transform.DOMove(new Vector2(point.position.x, point.position.y), 1);

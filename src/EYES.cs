@@ -27,8 +27,8 @@ public class EYES : MonoBehaviour
     Transform alignR;
     Transform alignL;
 
-    Renderer eyes_half;
-    Renderer eyes_closed;
+    public Renderer eyes_half;
+    public Renderer eyes_closed;
     void Awake()
     {
         instance = this;

@@ -62,7 +62,7 @@ public class Lift : MonoBehaviour
         StageIndicator.localPosition = new Vector2(-4.465f, 1.62f);
         yield return new WaitForSeconds(0.5f);
 
-        DoorIndicator.GetComponent<SpriteRenderer>().color=new Color(0, 128f, 0, 112f);
+        DoorIndicator.GetComponent<SpriteRenderer>().color=new Color(0, 128f / 255f, 0, 112f / 255f);
         DoorIndicator.localPosition = new Vector2(-4.079f, -1.081f);
         AudioController.PlaySound("Индикатор этажей");
 

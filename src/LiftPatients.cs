@@ -20,16 +20,13 @@ public class LiftPatients : MonoBehaviour
         string a = (string)BufferManager.GetVar(BufferManager.Vars.PatientType);
         int r = Random.Range(0, patients.Length);
         if (patients[r].name == a)
-            patients[patients.Length - 1].SetActive(true);
-        else
+            r = patients.Length - 1;
+        for (int i = 0; i < patients.Length; i++)
         {
-            for (int i = 0; i < patients.Length; i++)
-            {
-                if (r == i)
-                    patients[i].SetActive(true);
-                else
-                    patients[i].SetActive(false);
-            }
+            if (r == i)
+                patients[i].SetActive(true);
+            else
+                patients[i].SetActive(false);
         }
     }
 

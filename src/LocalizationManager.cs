@@ -35,7 +35,7 @@ public class LocalizationManager
 				}
 			}
 			// A duplicate key throws here, and is_ready then stays false.
-			languages.Add (data [i] [LocalizationManager.KEY].ToString (), words);
+			languages.Add (key, words);
 		}
 		is_ready = true;
 	}

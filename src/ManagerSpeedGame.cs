@@ -19,7 +19,8 @@ public class ManagerSpeedGame : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Each scroll step changes speed by speedValue, and a middle click resets it to 1.
+        // Each scroll step changes speed by speedValue, never below speedValue, and a middle click
+        // resets it to 1.
         // timeScale is written every frame, so any value set elsewhere, such as a pause, is
         // replaced.
         if (Input.GetAxis("Mouse ScrollWheel") > 0)
@@ -28,7 +29,7 @@ public class ManagerSpeedGame : MonoBehaviour
         }
         else if (Input.GetAxis("Mouse ScrollWheel") < 0)
         {
-            speed -= speedValue;
+            speed = Mathf.Max(speed - speedValue, speedValue);
         }
         else if (Input.GetMouseButtonDown(2))
         {

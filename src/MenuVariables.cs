@@ -31,7 +31,7 @@ public static class ProgressManager
     public static void SetLevel(int level)
     {
         if (!PlayerPrefs.HasKey("Level")) {
-            PlayerPrefs.SetInt("Level", 1);
+            PlayerPrefs.SetInt("Level", level);
         } else {
             PlayerPrefs.SetInt("Level", level);
         }

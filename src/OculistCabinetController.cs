@@ -194,7 +194,7 @@ public class OculistCabinetController : MonoBehaviour
 
     float Rand()
     {
-        int num = UnityEngine.Random.Range(0, 4);
+        int num = UnityEngine.Random.Range(0, 5);
         if (rndСomplexityOld != num)
         {
             rndСomplexityOld = num;

@@ -99,7 +99,7 @@ public class SlidingPanel : MonoBehaviour
             return 1;
         else if (active_item == children.Length -1)
             return 0;
-        float result = 1 - ((float)active_item / (float)children.Length);
+        float result = 1 - ((float)active_item / (float)(children.Length - 1));
         return result;
     }
     IEnumerator ScrollToActive(float pos) {

@@ -27,7 +27,7 @@ public class UIController : MonoBehaviour {
 
     public void Scale(RectTransform rect, float scale, float time)
     {
-        rect.DOScale(scale, 0.5f).SetUpdate(true).SetEase(Ease.OutQuint);
+        rect.DOScale(scale, time).SetUpdate(true).SetEase(Ease.OutQuint);
     }
 
     public void Move(RectTransform rect, Vector2 pos, float time)

@@ -62,6 +62,7 @@ public class CheckEyesTests
     {
         var output = HostRun.Play(Start + Clicks + "show Oculist");
         AssertEffectsThenChartPanel(output);
+        Assert.DoesNotContain("[sound] hp-12", output); // the hint for a flake picked again
         foreach (var f in Flakes)
             Assert.Contains($"[host] DandrufCamera active=True tag=Untagged pos=({f.Replace(" ", ", ")}, -10)", output);
         Assert.Contains("[host] Serviette active=True tag=Untagged pos=(-7.09, -2.5, 0)", output);

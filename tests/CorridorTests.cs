@@ -3,8 +3,8 @@ using System.Text.RegularExpressions;
 namespace Tests;
 
 /// <summary>The corridor level, reached from the cabinet on a first start. The runs are fixed by their seed:
-/// the hero stays in lane 1 unless moved, so seed 4 meets one patient (checked at 14 s), is hit at 26 s
-/// and runs out of distance; seed 1 meets three and wins.</summary>
+/// the hero stays in lane 1 unless moved, so seed 21 meets one patient (checked at 12 s), is hit at 41 s
+/// and runs out of distance; seed 31 meets three and wins.</summary>
 public class CorridorTests
 {
     const string Corridor = "wait 3;press BtnDifficulty2;wait 3;press BtnSkip;wait 3;";
@@ -41,16 +41,24 @@ public class CorridorTests
     [Fact]
     public void ACheckFlysTheStethoscopeOnce_EvenWhenNEndsItEarly()
     {
-        var output = HostRun.Play(Corridor + "wait 14.5;show Peppa;key N;wait 1.2;show Peppa;wait 3;show Corridor", null, "--seed 4");
+        var output = HostRun.Play(Corridor + "wait 12;show Peppa;key N;wait 1.2;show Peppa;wait 3;show Corridor", null, "--seed 21");
         Assert.Matches(@"\[sound\] hp-6\n(.*\n)*.*IsHearing=True(.*\n)*\[sound\] Magic_1\n(.*\n)*.*IsHearing=False", output);
         Assert.Single(Regex.Matches(output, @"\[sound\] Magic_1"));
         Assert.Equal("1", Field(output, "counterPhonendoscope"));
     }
 
     [Fact]
+    public void ACrutchWalkerComesOutOfADoorIntoLaneOneOrTwo()
+    {
+        var output = HostRun.Play(Corridor + string.Concat(Enumerable.Repeat("wait 0.5;show Crutch1;show Crutch2;", 120)), null, "--seed 7");
+        Assert.Matches(@"CurrentLine=[12] isFacingRight=\w+ isGoingToLine=True", output);
+        Assert.DoesNotMatch(@"CurrentLine=3 isFacingRight=\w+ isGoingToLine=True", output);
+    }
+
+    [Fact]
     public void AHitStopsTheRunUntilTheHitClipEnds_ThenTheHeroSidestepsAndWalksOn()
     {
-        var output = HostRun.Play(Corridor + "wait 26.5;show Corridor;show Peppa;wait 1;show Corridor;show Peppa", null, "--seed 4");
+        var output = HostRun.Play(Corridor + "wait 41.5;show Corridor;show Peppa;wait 1;show Corridor;show Peppa", null, "--seed 21");
         Assert.Contains("[sound] Удар со звездочками", output);
         Assert.Equal(new[] { "True", "False" }, new[] { Field(output, "IsBuzy"), Field(output, "IsBuzy", 1) });
         Assert.Equal(new[] { "False", "True" }, new[] { Field(output, "IsRelativeSpeed"), Field(output, "IsRelativeSpeed", 1) });
@@ -60,7 +68,7 @@ public class CorridorTests
     [Fact]
     public void RunningOutOfDistanceWithOneCheckLosesTheLevel()
     {
-        var output = HostRun.Play(Corridor + "wait 62;show Corridor;scene", null, "--seed 4");
+        var output = HostRun.Play(Corridor + "wait 62;show Corridor;scene", null, "--seed 21");
         Assert.Equal(new[] { "1", "True", "False" }, new[] { Field(output, "counterPhonendoscope"), Field(output, "isLoose"), Field(output, "isWin") });
         Assert.Contains("[host] scene Corridor", output);
     }
@@ -68,7 +76,7 @@ public class CorridorTests
     [Fact]
     public void ThreeChecksWinAndTheHeroTakesTheLiftToTheSurgery()
     {
-        var output = HostRun.Play(Corridor + "wait 60", null, "--seed 1");
+        var output = HostRun.Play(Corridor + "wait 64", null, "--seed 31");
         var end = output.IndexOf("[scene] OculistCabinet loaded");
         Assert.Equal(3, Regex.Matches(output[..end], @"\[sound\] Magic_1").Count);
     }

@@ -26,12 +26,12 @@ public class DropsTests
     }
 
     [Fact]
-    public void OnTwoPlusClicksDropTheActiveReagent_TraysFollow_BudsWipe_TheDilatorComesOff()
+    public void OnTwoPlusClicksDropTheActiveReagent_TraysFollow_BudsWipe_TheDilatorComesOffOnce()
     {
         // Three passes over the bacteria: a click on another colour only stops the bacterium.
         string pass = string.Concat(Enumerable.Range(0, 9).Select(i => $"click {1.5 * (i % 3)} {1.6 - 1.3 * (i / 3)};wait 3;"));
         var output = HostRun.Play(TwoPlus + "click -6.89 0;wait 3;" + pass + "show TrayReagentRed;show BacteriumBlue1;" + pass + pass
-            + "click -4.5 2;wait 4;click -4.5 0;wait 4;click -4.5 -2;wait 8;click 2.5 0;wait 3", null, Reagents);
+            + "click -4.5 2;wait 4;click -4.5 0;wait 4;click -4.5 -2;wait 8;click 2.5 0;click 2.5 0;wait 3", null, Reagents);
         Assert.Contains("[sound] hp-29", output);
         Assert.Contains("[host] TrayReagentRed active=False", output);
         Assert.Contains("[host] BacteriumBlue1 active=True", output);
@@ -39,7 +39,7 @@ public class DropsTests
         Assert.DoesNotContain("Exception", output);
         Assert.Contains("[sound] hp-31", output);
         Assert.Contains("[sound] hp-33", output);
-        Assert.Contains("[sound] Yspeshno vupolneno", output);
+        Assert.Equal(1, Count(output, "[sound] Yspeshno vupolneno"));
         Assert.True(output.LastIndexOf("[scene] EyesDilator loaded") > output.IndexOf("[scene] EyesDilatorDelete loaded"));
     }
 

@@ -89,10 +89,10 @@ public class ServicesTests
     }
 
     [Fact]
-    public void Ads_ProviderOrder_SkipsRepeats_HomeAdsEveryInterval()
+    public void Ads_ProviderOrder_SkipsRepeatsAndUnknownNames_HomeAdsEveryInterval()
     {
         string log = HostRun.Play(ToCheckEyesAndBack + "press BtnPlay;wait 3", firebase: Firebase("{'remote_config':{" +
-            "'PROVIDERS_ORDER':'GoogleAds,GoogleAds,NeatPlug,HomeAds','GOOGLEADS_INTERSTITIAL_ID':'ca-app-pub-2/google','HOME_INTERSTITIAL_INTERVAL':'2'}}"));
+            "'PROVIDERS_ORDER':'GoogleAds,GoogleAds,UnityAds,NeatPlug,HomeAds','GOOGLEADS_INTERSTITIAL_ID':'ca-app-pub-2/google','HOME_INTERSTITIAL_INTERVAL':'2'}}"));
         Assert.Equal(new[] { "ca-app-pub-2/google", "ca-app-pub-XXXXXXXXXXXXXXXX/INTERSTITIAL_UNIT_ID", "ca-app-pub-2/google" }, Interstitials(log));
         Assert.Contains("[analytics] firebase C_HomeAds interstitial shown", log);
     }

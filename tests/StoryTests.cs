@@ -33,7 +33,7 @@ public class StoryTests
         Assert.Matches(@"\[host\] (Glass|Lense) active=True tag=\w+ pos=\(0, 0,", output);
         Assert.Matches(@"Lift loaded(.*\n)*\[sound\] Г_Шаг1\n", output);
         Assert.Matches(@"OculistCabinet loaded(.*\n)*\[sound\] hp-9\n", output);
-        Assert.Matches(@"hp-9\n(.*\n)*\[scene\] (CheckEyes|EyesDilator|ChooiceContactLenses|Daltonism) loaded", output);
+        Assert.Matches(@"hp-9\n(.*\n)*\[sound\] hp-58\n(.*\n)*\[scene\] BlurSymbol loaded", output);
     }
 
     [Fact]

@@ -76,7 +76,8 @@ namespace FenveFen
                 var providers = _providers_order_string.Split(',');
                 foreach (var p in providers)
                 {
-                    _order.Add((AdNetwork)System.Enum.Parse(typeof(AdNetwork), p.ToString()));
+                    if (System.Enum.TryParse(p, out AdNetwork network))
+                        _order.Add(network);
                 }
             }
             else
@@ -130,19 +131,19 @@ namespace FenveFen
             PlayerPrefs.Save();
         }
 
-        public static void ReadFromString(this float target, string val)
+        public static void ReadFromString(ref this float target, string val)
         {
             if (float.TryParse(val, out var temp))
                 target = temp;
         }
 
-        public static void ReadFromString(this bool target, string val)
+        public static void ReadFromString(ref this bool target, string val)
         {
             if (!string.IsNullOrEmpty(val) && bool.TryParse(val, out var temp))
                 target = temp;
         }
 
-        public static void ReadFromString(this int target, string val)
+        public static void ReadFromString(ref this int target, string val)
         {
             if (!string.IsNullOrEmpty(val) && int.TryParse(val, out var temp))
                 target = temp;

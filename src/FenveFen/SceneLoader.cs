@@ -144,8 +144,8 @@ namespace FenveFen
 		}
 
 		/// <summary>
-		/// Only the first instance becomes the singleton and survives scene loads. The fade screen
-		/// starts inactive, and SceneTransition activates it when fading in.
+		/// Only the first instance becomes the singleton and survives scene loads; a later one is
+		/// destroyed. The fade screen starts inactive, and SceneTransition activates it when fading in.
 		/// </summary>
 		void Awake()
 		{
@@ -168,6 +168,9 @@ namespace FenveFen
 				if(transition_method == TransitionMethod.Default) {
 					transition_method = TransitionMethod.Tween;
 				}
+			} else {
+				// Gone at once, so the copy neither subscribes nor runs the splash.
+				DestroyImmediate(gameObject);
 			}
 		}
 
@@ -541,8 +544,9 @@ namespace FenveFen
 			}
 
 			// Waits until the target scene is active, so the fade-out reveals it and not the
-			// previous scene.
-			while (!IsSceneActive(level)) {
+			// previous scene. An additive load never makes it active, so that one waits until it is
+			// loaded.
+			while (load_mode == LoadSceneMode.Single ? !IsSceneActive(level) : !IsSceneLoaded(level)) {
 				yield return null;
 			}
 

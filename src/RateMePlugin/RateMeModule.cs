@@ -398,7 +398,20 @@ namespace RateMePlugin
         private string GetAppMarketURL(string app_alias)
         {
             string app = string.Empty;
-            app = android_makret_app_url + app_alias;
+            switch (Application.platform)
+            {
+                case RuntimePlatform.IPhonePlayer:
+                    app = ios_market_app_url + app_alias;
+                    break;
+                case RuntimePlatform.WSAPlayerX86:
+                case RuntimePlatform.WSAPlayerX64:
+                case RuntimePlatform.WSAPlayerARM:
+                    app = wp_market_app_url + app_alias;
+                    break;
+                default:
+                    app = android_makret_app_url + app_alias;
+                    break;
+            }
             return app;
         }
     }

@@ -35,6 +35,7 @@ namespace UnityEngine
 
 		/// <summary>At the end of the frame once <paramref name="t"/> seconds of game time have passed.</summary>
 		public static void Destroy(Object obj, float t = 0f) { if (obj is not null) Engine.doomed.Add((obj, Time.t + t)); }
+		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 		public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).transform.root.gameObject.scn = Engine.Ddol;
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation);
 		public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>(false).FirstOrDefault();
