@@ -23,7 +23,7 @@ public class OculistCabinetController : MonoBehaviour
 
     GameObject Patient;
 
-    private static int rndСomplexityOld = 100;
+    private static int lastMinigame = 100;
 
     private static bool isFirstStartGameInSession = true;
 
@@ -67,8 +67,8 @@ public class OculistCabinetController : MonoBehaviour
 
     void AnimalActivate()
     {
-        string name = (string)BufferManager.GetVar(BufferManager.Vars.PatientType);
-        switch (name)
+        string patientType = (string)BufferManager.GetVar(BufferManager.Vars.PatientType);
+        switch (patientType)
         {
             case "Cat": Patient = Patients.GetChild(0).gameObject;
                 Patient.SetActive(true);
@@ -106,8 +106,7 @@ public class OculistCabinetController : MonoBehaviour
         doctorAnim.SetBool("isHeadUp", false);
         doctorAnim.SetBool("isTalk", true);
         float delay = 0;
-        int rnd = UnityEngine.Random.Range(0, 4);
-        switch (rnd)
+        switch (UnityEngine.Random.Range(0, 4))
         {
             case 0: delay = AudioController.PlaySound("hp-47");
                 break;
@@ -194,11 +193,11 @@ public class OculistCabinetController : MonoBehaviour
 
     float Rand()
     {
-        int num = UnityEngine.Random.Range(0, 5);
-        if (rndСomplexityOld != num)
+        int minigame = UnityEngine.Random.Range(0, 5);
+        if (lastMinigame != minigame)
         {
-            rndСomplexityOld = num;
-            return num;
+            lastMinigame = minigame;
+            return minigame;
         }
         else
         {
