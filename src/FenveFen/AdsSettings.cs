@@ -133,20 +133,20 @@ namespace FenveFen
 
         public static void ReadFromString(ref this float target, string val)
         {
-            if (float.TryParse(val, out var temp))
-                target = temp;
+            if (float.TryParse(val, out var parsed))
+                target = parsed;
         }
 
         public static void ReadFromString(ref this bool target, string val)
         {
-            if (!string.IsNullOrEmpty(val) && bool.TryParse(val, out var temp))
-                target = temp;
+            if (!string.IsNullOrEmpty(val) && bool.TryParse(val, out var parsed))
+                target = parsed;
         }
 
         public static void ReadFromString(ref this int target, string val)
         {
-            if (!string.IsNullOrEmpty(val) && int.TryParse(val, out var temp))
-                target = temp;
+            if (!string.IsNullOrEmpty(val) && int.TryParse(val, out var parsed))
+                target = parsed;
         }
 
     }

@@ -42,13 +42,13 @@ namespace FenveFen {
 		}
 
 		private static string[] FilterIds(Dictionary<string, string> ids) {
-			List<string> temp = new List<string>();
+			List<string> allowedIds = new List<string>();
 			foreach(KeyValuePair<string, string> pair in ids) {
 				if (!String.IsNullOrEmpty(pair.Key) && !String.IsNullOrEmpty(pair.Value) && PromoPlugin.ServiceUtils.IsAppAllowed(pair.Key)) {
-					temp.Add(pair.Value);
+					allowedIds.Add(pair.Value);
 				}
 			}
-			return temp.ToArray();
+			return allowedIds.ToArray();
 		}
 
 		public static void LoadSavedParams() {
@@ -61,10 +61,10 @@ namespace FenveFen {
 		#endregion
 
 		public static int GetAdInterval(IntervalParams param) {
-			string temp = FirebaseManager.GetRemoteParam(param.ToString());
+			string remoteValue = FirebaseManager.GetRemoteParam(param.ToString());
 			int result;
 
-			if (!int.TryParse(temp, out result)) {
+			if (!int.TryParse(remoteValue, out result)) {
 				if (!ad_interval.TryGetValue(param, out result)) {
 					result = default_ad_interval;
 				}
@@ -158,11 +158,11 @@ namespace FenveFen {
 			return result;
 		}
 
-		private static void SetIds(ProviderParams param, DataSnapshot e) {
+		private static void SetIds(ProviderParams param, DataSnapshot snapshot) {
 			string rootKey = param.ToString();
 
-			if (e.HasChild(rootKey)) {
-				DataSnapshot idsSnapshot = e.Child(rootKey);
+			if (snapshot.HasChild(rootKey)) {
+				DataSnapshot idsSnapshot = snapshot.Child(rootKey);
 				if (idsSnapshot.ChildrenCount > 0) {
 					LogMessage("Received " + idsSnapshot.ChildrenCount + " IDs");
 					string json = idsSnapshot.GetRawJsonValue();
@@ -208,13 +208,13 @@ namespace FenveFen {
 			FirebaseManager.GetSnapshotFromDB(firebaseDB, home_ids_root_param, ProcessNewIds);
 		}
 
-		private static void ProcessNewIds(DataSnapshot e) {
-			LogMessage("Received data snapshot: < " + (e != null ? e.GetRawJsonValue() : "null") + " >");
+		private static void ProcessNewIds(DataSnapshot snapshot) {
+			LogMessage("Received data snapshot: < " + (snapshot != null ? snapshot.GetRawJsonValue() : "null") + " >");
 
-			if (e != null) {
-				if(e.ChildrenCount > 0) {
+			if (snapshot != null) {
+				if(snapshot.ChildrenCount > 0) {
 					for(int i = 0; i < home_ads_params.Length; i++) {
-						SetIds(home_ads_params[i], e);
+						SetIds(home_ads_params[i], snapshot);
 					}
 				}
 			}

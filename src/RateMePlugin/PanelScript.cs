@@ -59,12 +59,12 @@ namespace RateMePlugin
             animate = true;
         }
 
-        private void ActivatePanel( bool param )
+        private void ActivatePanel( bool show )
         {
             // Hides by scaling to zero rather than deactivating, so OnEnable and OnDisable do not
             // run again.
-            this.transform.localScale = param ? Vector3.one : Vector3.zero;
-            RateMeModule.Instance.PuauseAudio(!param);
+            this.transform.localScale = show ? Vector3.one : Vector3.zero;
+            RateMeModule.Instance.PuauseAudio(!show);
         }
 
         void Update()
@@ -73,8 +73,7 @@ namespace RateMePlugin
             {
                 // Unscaled time keeps the fade going when timeScale is zero; alpha rises by
                 // elapsed seconds, reaching 0.39 in about 0.39 s.
-                var delta = Time.unscaledDeltaTime;
-                var alpha = SetAlpha(delta);
+                var alpha = SetAlpha(Time.unscaledDeltaTime);
                 // The exact comparison holds because SetAlpha clamps to target_alpha itself.
                 if (alpha == target_alpha )
                 {
@@ -84,10 +83,10 @@ namespace RateMePlugin
 
         }
 
-        private float SetAlpha(float val)
+        private float SetAlpha(float delta)
         {
             var col = img.color;
-            col.a += val;
+            col.a += delta;
             if (col.a >= target_alpha)
             {
                 col.a = target_alpha;
@@ -96,9 +95,9 @@ namespace RateMePlugin
             return col.a;
         }
 
-        public void Show(bool param)
+        public void Show(bool show)
         {
-            ActivatePanel(param);
+            ActivatePanel(show);
         }
 
 

@@ -61,10 +61,10 @@ namespace RateMePlugin
             public AudioClip audio;
             public string txt;
 
-            public LocalisedData(AudioClip a, string t)
+            public LocalisedData(AudioClip clip, string text)
             {
-                audio = a;
-                txt = t;
+                audio = clip;
+                txt = text;
             }
         }
 
@@ -390,29 +390,27 @@ namespace RateMePlugin
 
         private string GetAppAlias()
         {
-            string app = string.Empty;
-            app = Application.bundleIdentifier;
-            return app;
+            return Application.bundleIdentifier;
         }
 
         private string GetAppMarketURL(string app_alias)
         {
-            string app = string.Empty;
+            string url = string.Empty;
             switch (Application.platform)
             {
                 case RuntimePlatform.IPhonePlayer:
-                    app = ios_market_app_url + app_alias;
+                    url = ios_market_app_url + app_alias;
                     break;
                 case RuntimePlatform.WSAPlayerX86:
                 case RuntimePlatform.WSAPlayerX64:
                 case RuntimePlatform.WSAPlayerARM:
-                    app = wp_market_app_url + app_alias;
+                    url = wp_market_app_url + app_alias;
                     break;
                 default:
-                    app = android_makret_app_url + app_alias;
+                    url = android_makret_app_url + app_alias;
                     break;
             }
-            return app;
+            return url;
         }
     }
 
