@@ -15,9 +15,9 @@ public class AnchorManager : MonoBehaviour
     }
     public Bounds OrthographicBounds(Camera camera)
     {
-        var screenAspect = (float)Screen.width / (float)Screen.height;
-        var h2 = camera.orthographicSize * 2;
-        var bounds = new Bounds(camera.transform.position, new Vector3(h2 * screenAspect, h2, 0));
+        var screenAspect = (float)Screen.width / Screen.height;
+        var cameraHeight = camera.orthographicSize * 2;
+        var bounds = new Bounds(camera.transform.position, new Vector3(cameraHeight * screenAspect, cameraHeight, 0));
         return bounds;
     }
 }

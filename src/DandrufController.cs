@@ -19,7 +19,7 @@ public class DandrufController : MonoBehaviour
 
     public GameObject planeCam;
 
-    public IEnumerator iEnum;
+    public IEnumerator soundDelayRoutine;
 
     public bool isDone;
 
@@ -37,10 +37,10 @@ public class DandrufController : MonoBehaviour
 
     private void Start()
     {
-        iEnum = SoundPlayDelay();
+        soundDelayRoutine = SoundPlayDelay();
         isBack = false;
         // Places the object 1 unit inside the left edge of the main camera's view.
-        base.gameObject.transform.position = new Vector2(OrthographicBounds(Camera.main).min.x + 1f, base.gameObject.transform.position.y);
+        gameObject.transform.position = new Vector2(OrthographicBounds(Camera.main).min.x + 1f, gameObject.transform.position.y);
         AudioController.PlaySound("hp-11");
         PlaneCamDisable();
     }
@@ -67,9 +67,9 @@ public class DandrufController : MonoBehaviour
 
     public void DandrufDone()
     {
-        base.gameObject.transform.DOMoveX(-30f, 1f);
+        gameObject.transform.DOMoveX(-30f, 1f);
         // Destroyed after 1 s, matching the length of the slide-out tween.
-        Object.Destroy(base.gameObject, 1f);
+        Object.Destroy(gameObject, 1f);
         Object.Destroy(planeCam, 1f);
         isBack = true;
         MainManager.instance.isDandrufDone = true;
@@ -117,20 +117,19 @@ public class DandrufController : MonoBehaviour
     /// </summary>
     public Bounds OrthographicBounds(Camera camera)
     {
-        float num = (float)Screen.width / (float)Screen.height;
-        float num2 = camera.orthographicSize * 2f;
-        Bounds result = new Bounds(camera.transform.position, new Vector3(num2 * num, num2, 0f));
-        return result;
+        float screenAspect = (float)Screen.width / Screen.height;
+        float cameraHeight = camera.orthographicSize * 2f;
+        return new Bounds(camera.transform.position, new Vector3(cameraHeight * screenAspect, cameraHeight, 0f));
     }
 
     /// <summary>
     /// Enables only the matching effect. Null or an unlisted behaviour disables them all.
     /// </summary>
-    public void SetPostEffect(MonoBehaviour name)
+    public void SetPostEffect(MonoBehaviour postEffect)
     {
         for (int i = 0; i < postEffectsList.Count; i++)
         {
-            if (name == postEffectsList[i])
+            if (postEffect == postEffectsList[i])
             {
                 postEffectsList[i].enabled = true;
             }
@@ -149,13 +148,13 @@ public class DandrufController : MonoBehaviour
     {
         if (usedValues.Count != postEffectsList.Count)
         {
-            MonoBehaviour monoBehaviour = postEffectsList[Random.Range(0, postEffectsList.Count)];
-            if (usedValues.Contains(monoBehaviour))
+            MonoBehaviour postEffect = postEffectsList[Random.Range(0, postEffectsList.Count)];
+            if (usedValues.Contains(postEffect))
             {
                 return SetUniquePostEffect();
             }
-            usedValues.Add(monoBehaviour);
-            return monoBehaviour;
+            usedValues.Add(postEffect);
+            return postEffect;
         }
         usedValues.Add(camDandruf.GetComponent<CameraFilterPack_Drawing_Manga_Color>());
         return null;
@@ -181,8 +180,8 @@ public class DandrufController : MonoBehaviour
 	{
 		// Restarts the delayed hint instead of stacking it, so repeated wrong answers play only
 		// one clip, 1 s after the latest one.
-		StopCoroutine(iEnum);
-		iEnum = SoundPlayDelay();
-		StartCoroutine(iEnum);
+		StopCoroutine(soundDelayRoutine);
+		soundDelayRoutine = SoundPlayDelay();
+		StartCoroutine(soundDelayRoutine);
 	}
 }

@@ -113,7 +113,7 @@ public class Dilator : MonoBehaviour
     {
         yield return new WaitForSeconds(0f);
         AudioController.PlaySound("Razkrivayt glaz");
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         DilatorController.instance.EyeDilator();
         DilatorController.instance.panelDilatorHide();
         DilatorController.instance.isDone = true;

@@ -46,10 +46,9 @@ public class DilatorController : MonoBehaviour {
 
 	public Bounds OrthographicBounds(Camera camera)
 	{
-		float num = (float)Screen.width / (float)Screen.height;
-		float num2 = camera.orthographicSize * 2f;
-		Bounds result = new Bounds(camera.transform.position, new Vector3(num2 * num, num2, 0f));
-		return result;
+		float screenAspect = (float)Screen.width / Screen.height;
+		float cameraHeight = camera.orthographicSize * 2f;
+		return new Bounds(camera.transform.position, new Vector3(cameraHeight * screenAspect, cameraHeight, 0f));
 	}
 
 	private IEnumerator Done()

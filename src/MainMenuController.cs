@@ -54,8 +54,8 @@ public class MainMenuController : MonoBehaviour
         }
         // The aspect is cut to hundredths. A 4:3 screen gives 1.333, which becomes 133 and falls
         // inside 130–140, so it gets ortho size 7 to fit the narrower width. Wider screens get 5.
-        int val = (int)(Camera.main.aspect * 100);
-        if (val == 133 || val <= 140 && val >= 130)
+        int aspectHundredths = (int)(Camera.main.aspect * 100);
+        if (aspectHundredths == 133 || aspectHundredths <= 140 && aspectHundredths >= 130)
         {
             Camera.main.DOOrthoSize(7, 3f);
         }

@@ -43,8 +43,8 @@ public class Plashka_Controller : MonoBehaviour
 
     public void Get_Size_Banner()
     {
-        float one_st = 0.003125f;
-        float two_st = 0.02f;
+        float scalePerWidthPixel = 0.003125f;
+        float scalePerHeightPixel = 0.02f;
 
         Vector2 BANNER_TYPE_320x50 = AdmobAd.Instance().GetAdSizeInPixels(AdmobAd.BannerAdType.Universal_Banner_320x50);
 
@@ -69,7 +69,7 @@ public class Plashka_Controller : MonoBehaviour
             float Y = ((BANNER_TYPE_320x50.y / native_height) * curent_height);
             // Example: a 960x150 px banner on a 1080x1920 screen, with the camera the same size,
             // gives X=960, Y=150 and scale (3.1, 3.1).
-            Plashka.GetComponent<RectTransform>().localScale = new Vector2((X * one_st) + 0.1f, (Y * two_st) + 0.1f);
+            Plashka.GetComponent<RectTransform>().localScale = new Vector2((X * scalePerWidthPixel) + 0.1f, (Y * scalePerHeightPixel) + 0.1f);
         }
         else
         {
@@ -77,7 +77,7 @@ public class Plashka_Controller : MonoBehaviour
             // height, banner height by the stored width.
             float X = ((BANNER_TYPE_320x50.x / native_height) * curent_height);
             float Y = ((BANNER_TYPE_320x50.y / native_width) * curent_width);
-            Plashka.GetComponent<RectTransform>().localScale = new Vector2((X * one_st) + 0.1f, (Y * two_st) + 0.1f);
+            Plashka.GetComponent<RectTransform>().localScale = new Vector2((X * scalePerWidthPixel) + 0.1f, (Y * scalePerHeightPixel) + 0.1f);
         }
     }
 

@@ -99,14 +99,13 @@ public class SlidingPanel : MonoBehaviour
             return 1;
         else if (active_item == children.Length -1)
             return 0;
-        float result = 1 - ((float)active_item / (float)(children.Length - 1));
-        return result;
+        return 1 - ((float)active_item / (children.Length - 1));
     }
     IEnumerator ScrollToActive(float pos) {
         yield return new WaitForEndOfFrame();
         scroller.verticalNormalizedPosition = pos;
     }
-    void gy()
+    void StopMoving()
     {
         isMoving = false;
     }
