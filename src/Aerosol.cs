@@ -227,10 +227,10 @@ public class Aerosol : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         AudioController.Release(true);
-        float fox = AudioController.PlaySound("hp-36");
-        yield return new WaitForSeconds(fox);
+        float delay = AudioController.PlaySound("hp-36");
+        yield return new WaitForSeconds(delay);
         Blot.instance.anim.SetBool("isFun", false);
-        gameObject.gameObject.transform.DOMove(point.position, 1f);
+        gameObject.transform.DOMove(point.position, 1f);
         yield return new WaitForSeconds(1f);
         isCanMove = true;
         isOnePlay = false;

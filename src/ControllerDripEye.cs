@@ -197,7 +197,7 @@ public class ControllerDripEye : MonoBehaviour {
 			// A destroyed first entry compares equal to null, so the origin is returned in that
 			// case too.
 			if (mocusActive.Count > 0 && mocusActive [0] != null) {
-                return (Vector2)mocusActive[0].transform.position;
+                return mocusActive[0].transform.position;
 			}
 			return new Vector2 (0,0);
 		}

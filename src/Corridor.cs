@@ -91,7 +91,7 @@ public class Corridor : MonoBehaviour
 
     private ObsType prevObs;
 
-    private Vector3 test;
+    private Vector3 headIndicatorStart;
     #endregion
 
     #region Awake Start Update
@@ -144,7 +144,7 @@ public class Corridor : MonoBehaviour
         BufferManager.SetVar(BufferManager.Vars.Cabitet, "Start");
 
         // Start position of the head icon, used as the Lerp origin of the progress track.
-        test = HeadIndicator.position;
+        headIndicatorStart = HeadIndicator.position;
 
         meetingContainer = new List<Obstacle>();
 
@@ -204,14 +204,14 @@ public class Corridor : MonoBehaviour
                 // With DistanceToComplete 10 and traveledDistance 2.5 the bar fills to 0.75. Lerp
                 // clamps, so the icon stops at Finish.
                 ProgressBar.fillAmount = 1f - traveledDistance / DistanceToComplete;
-                HeadIndicator.position = new Vector3(Mathf.Lerp(test.x, Finish.position.x, traveledDistance / DistanceToComplete), HeadIndicator.position.y, HeadIndicator.position.z);
+                HeadIndicator.position = new Vector3(Mathf.Lerp(headIndicatorStart.x, Finish.position.x, traveledDistance / DistanceToComplete), HeadIndicator.position.y, HeadIndicator.position.z);
             }
         }
         else if (isWin && !IsBuzy && !isLoose)
         {
             Peppa.Walk(ref traveledDistance);
             ProgressBar.fillAmount = 1f - traveledDistance / DistanceToComplete;
-            HeadIndicator.position = new Vector3(Mathf.Lerp(test.x, Finish.position.x, traveledDistance / DistanceToComplete), HeadIndicator.position.y, HeadIndicator.position.z);
+            HeadIndicator.position = new Vector3(Mathf.Lerp(headIndicatorStart.x, Finish.position.x, traveledDistance / DistanceToComplete), HeadIndicator.position.y, HeadIndicator.position.z);
         }
     }
 
@@ -276,7 +276,7 @@ public class Corridor : MonoBehaviour
         Fader.DOFade(1.0f, inDuration);
 
         // The fade back starts 0.5 s after the fade in began, whatever inDuration is.
-        DOVirtual.DelayedCall(0.5f, () => { Fader.DOFade(0f, outDuration); }); ;
+        DOVirtual.DelayedCall(0.5f, () => { Fader.DOFade(0f, outDuration); });
     }
 
     public void FadeScreen(float inDuration)

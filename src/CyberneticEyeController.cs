@@ -135,10 +135,9 @@ public class CyberneticEyeController : MonoBehaviour
             {
                 if (sliderBlur.GetComponent<Slider>().value == i)
                 {
-                    float scale = listBlurValue[i];
                     // The value sets both blur strengths. A value of 3 gives 3 iterations and a
                     // spread of 0.3. A value of 0 gives no blur.
-                    blur.iterations = (int)scale;
+                    blur.iterations = (int)listBlurValue[i];
                     blur.blurSpread = listBlurValue[i] * 0.1f;
                     if (listBlurValue[i] == 0)
                     {

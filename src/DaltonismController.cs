@@ -78,17 +78,17 @@ public class DaltonismController : MonoBehaviour {
 	/// </summary>
 	public int SetUniqueTable()
 	{
-		int num = Random.Range(0, tables.Length);
+		int tableIndex = Random.Range(0, tables.Length);
 		if (usedTable.Count != tables.Length)
 		{
-			if (usedTable.Contains(num))
+			if (usedTable.Contains(tableIndex))
 			{
 				return SetUniqueTable();
 			}
-			usedTable.Add(num);
-			return num;
+			usedTable.Add(tableIndex);
+			return tableIndex;
 		}
-		return num;
+		return tableIndex;
 	}
 
 	private IEnumerator Done()

@@ -18,8 +18,8 @@ public class DifficultyController : MonoBehaviour
 
     }
 
-    public void SetDifficulty(int difficultyTmp)
+    public void SetDifficulty(int newDifficulty)
     {
-        difficulty = difficultyTmp;
+        difficulty = newDifficulty;
     }
 }

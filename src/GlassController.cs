@@ -44,12 +44,12 @@ public class GlassController : MonoBehaviour
 
 	private void PatientActive()
 	{
-		string a = (string)BufferManager.GetVar(BufferManager.Vars.PatientType);
+		string patientType = (string)BufferManager.GetVar(BufferManager.Vars.PatientType);
 		for (int i = 0; i < patients.Length; i++)
 		{
 			// Activates every patient named after the stored type plus "Lense", e.g. "X" →
 			// "XLense". No match leaves all patients off.
-			if (patients[i].name == a + "Lense")
+			if (patients[i].name == patientType + "Lense")
 			{
 				patients[i].SetActive(true);
 			}

@@ -13,12 +13,12 @@ public class InstanceTable : MonoBehaviour
         instance = this;
     }
 
-    public void Instance(string name)
+    public void Instance(string tableName)
     {
-        Debug.Log("Name: " + name);
+        Debug.Log("Name: " + tableName);
         for (int i = 0; i < nameTable.Length; i++)
         {
-            if (nameTable[i] == name)
+            if (nameTable[i] == tableName)
             {
                 SelectSymbolController.instance.table = Instantiate(tables[i], tablePoint.transform.position, Quaternion.identity);
                 SelectSymbolController.instance.table.GetComponent<Table>().RowPointSet(SelectSymbolController.instance.rowNumber);

@@ -24,10 +24,10 @@ public class Lift : MonoBehaviour
         Peppa.GetComponent<PeppasControllerCorridor>().SetLineLayer(4);
 
         StartCoroutine(Lifting());
-        Startt();
+        ShakeCamera();
     }
 
-    private void Startt()
+    private void ShakeCamera()
     {
         // Shakes the camera vertically for one second, at strength 0.02 and vibrato 10, while the
         // lift ride starts.

@@ -17,13 +17,13 @@ public class LiftPatients : MonoBehaviour
 
     private void ActivatePatients()
     {
-        string a = (string)BufferManager.GetVar(BufferManager.Vars.PatientType);
-        int r = Random.Range(0, patients.Length);
-        if (patients[r].name == a)
-            r = patients.Length - 1;
+        string patientType = (string)BufferManager.GetVar(BufferManager.Vars.PatientType);
+        int activeIndex = Random.Range(0, patients.Length);
+        if (patients[activeIndex].name == patientType)
+            activeIndex = patients.Length - 1;
         for (int i = 0; i < patients.Length; i++)
         {
-            if (r == i)
+            if (activeIndex == i)
                 patients[i].SetActive(true);
             else
                 patients[i].SetActive(false);

@@ -29,9 +29,9 @@ public class LocalizationManager
 				continue;
 			}
 			Dictionary<string, string> words = new Dictionary<string, string> ();
-			foreach  (KeyValuePair<string, object> temp in data[i]) {
-				if (!temp.Key.Equals (KEY)) {
-					words.Add (temp.Key.Trim(), temp.Value.ToString().Trim());
+			foreach  (KeyValuePair<string, object> column in data[i]) {
+				if (!column.Key.Equals (KEY)) {
+					words.Add (column.Key.Trim(), column.Value.ToString().Trim());
 				}
 			}
 			// A duplicate key throws here, and is_ready then stays false.

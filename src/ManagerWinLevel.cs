@@ -24,8 +24,8 @@ public class ManagerWinLevel : MonoBehaviour
     public void PanelShow()
     {
         // Each call creates a new panel copy at the origin, so two calls show two panels.
-        GameObject obj = Instantiate(panel, new Vector2(0, 0), Quaternion.identity);
-        obj.GetComponent<Animator>().Play("Show");
-        obj.GetComponent<Animator>().SetBool("isIdle", true);
+        GameObject panelCopy = Instantiate(panel, new Vector2(0, 0), Quaternion.identity);
+        panelCopy.GetComponent<Animator>().Play("Show");
+        panelCopy.GetComponent<Animator>().SetBool("isIdle", true);
     }
 }

@@ -5,7 +5,7 @@ public class MouseDrag : MonoBehaviour
     public static bool isDrag;
     public static bool isCardio;
 
-    private float sizeIncrement;
+    private float positionLerp;
     private float distance = 10f;
     // Start is called before the first frame update
     void Start()
@@ -24,33 +24,33 @@ public class MouseDrag : MonoBehaviour
         isCardio = false;
         isDrag = true;
         Vector3 mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, distance);
-        sizeIncrement += Time.deltaTime / 0.6f;
+        positionLerp += Time.deltaTime / 0.6f;
 
         if (transform.name == "Ice")
         {
-            transform.position = Camera.main.ScreenToWorldPoint(new Vector2(mousePos.x - Mathf.Lerp(0, 180, sizeIncrement),
+            transform.position = Camera.main.ScreenToWorldPoint(new Vector2(mousePos.x - Mathf.Lerp(0, 180, positionLerp),
                                                                               mousePos.y));
         }
         else if (transform.name == "Aerosol")
         {
-            transform.position = Camera.main.ScreenToWorldPoint(new Vector2(mousePos.x - Mathf.Lerp(0, 160, sizeIncrement),
+            transform.position = Camera.main.ScreenToWorldPoint(new Vector2(mousePos.x - Mathf.Lerp(0, 160, positionLerp),
                                                                                   mousePos.y));
         }
         else if (transform.name == "Pincers")
         {
-            transform.position = Camera.main.ScreenToWorldPoint(new Vector2(mousePos.x - Mathf.Lerp(0, 100, sizeIncrement),
+            transform.position = Camera.main.ScreenToWorldPoint(new Vector2(mousePos.x - Mathf.Lerp(0, 100, positionLerp),
                                                                                   mousePos.y));
         }
         else
         {
-            transform.position = Camera.main.ScreenToWorldPoint(new Vector2(mousePos.x - Mathf.Lerp(0, 130, sizeIncrement),
+            transform.position = Camera.main.ScreenToWorldPoint(new Vector2(mousePos.x - Mathf.Lerp(0, 130, positionLerp),
                                                                                   mousePos.y));
         }
     }
 
     private void OnMouseUp()
     {
-        sizeIncrement = 0;
+        positionLerp = 0;
         isDrag = false;
         isCardio = true;
     }

@@ -13,9 +13,9 @@ public class PatientWaiting : MonoBehaviour
 
     private void ChooicePatients()
     {
-        int r = Random.Range(0, 5);
+        int patientIndex = Random.Range(0, 5);
         namePatients = string.Empty;
-        switch(r)
+        switch(patientIndex)
         {
             case 0:
                 namePatients = "Cat";

@@ -8,7 +8,7 @@ public class PeppaControllerCheckEyes : MonoBehaviour
 
     public Animator anim;
 
-    private IEnumerator iEnumerator;
+    private IEnumerator rowCoroutine;
 
     void Awake()
     {
@@ -16,7 +16,7 @@ public class PeppaControllerCheckEyes : MonoBehaviour
     }
     void Start()
     {
-        iEnumerator = Row1();
+        rowCoroutine = Row1();
     }
 
     void Update()
@@ -31,33 +31,33 @@ public class PeppaControllerCheckEyes : MonoBehaviour
 
     public void ShowRow1()
     {
-        iEnumerator = Row1();
-        StartCoroutine(iEnumerator);
+        rowCoroutine = Row1();
+        StartCoroutine(rowCoroutine);
     }
 
     public void ShowRow2()
     {
 
-        iEnumerator = Row2();
-        StartCoroutine(iEnumerator);
+        rowCoroutine = Row2();
+        StartCoroutine(rowCoroutine);
     }
 
     public void ShowRow3()
     {
 
-        iEnumerator = Row3();
-        StartCoroutine(iEnumerator);
+        rowCoroutine = Row3();
+        StartCoroutine(rowCoroutine);
     }
     public void ShowRow4()
     {
 
-        iEnumerator = Row4();
-        StartCoroutine(iEnumerator);
+        rowCoroutine = Row4();
+        StartCoroutine(rowCoroutine);
     }
     public void ShowRow5()
     {
-        iEnumerator = Row5();
-        StartCoroutine(iEnumerator);
+        rowCoroutine = Row5();
+        StartCoroutine(rowCoroutine);
     }
 
     IEnumerator RowX(string anim_clip, string anim_bool, bool wait_before_bool = true,
@@ -113,7 +113,7 @@ public class PeppaControllerCheckEyes : MonoBehaviour
     IEnumerator SetRow(int number)
     {
         yield return new WaitForSeconds(0f);
-        StopCoroutine(iEnumerator);
+        StopCoroutine(rowCoroutine);
         switch (number)
         {
             case 1: ShowRow1();

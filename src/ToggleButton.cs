@@ -18,15 +18,15 @@ public class ToggleButton : MonoBehaviour
         }
     }
     protected virtual void OnValueChanged(bool val){}
-    protected void SetToggle(bool param)
+    protected void SetToggle(bool isOn)
     {
         EnableClicker(false);
-        toggle.isOn = param;
+        toggle.isOn = isOn;
         EnableClicker(true);
     }
-    void EnableClicker(bool param)
+    void EnableClicker(bool isEnabled)
     {
         if (clicker != null)
-            clicker.enabled = param;
+            clicker.enabled = isEnabled;
     }
 }

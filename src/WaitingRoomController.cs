@@ -108,8 +108,8 @@ public class WaitingRoomController : MonoBehaviour
     /// </summary>
     private void PatientsCircleShow()
     {
-        int rnd = Random.Range(0, patients.Length);
-        circle.transform.position = new Vector3(patients[rnd].transform.position.x, patients[rnd].transform.position.y + 1.5f, 0f);
+        int patientIndex = Random.Range(0, patients.Length);
+        circle.transform.position = new Vector3(patients[patientIndex].transform.position.x, patients[patientIndex].transform.position.y + 1.5f, 0f);
     }
 
     /// <summary>
@@ -128,19 +128,19 @@ public class WaitingRoomController : MonoBehaviour
             txtTimeUI[i].text = rndUnique;
         }
 
-        string rnd = txtTime[Random.Range(0, txtTime.Length)].text;
-        clockTime.GetComponent<TextMesh>().text = rnd;
-        rndTime = rnd;
+        string randomTime = txtTime[Random.Range(0, txtTime.Length)].text;
+        clockTime.GetComponent<TextMesh>().text = randomTime;
+        rndTime = randomTime;
     }
 
     private string GetUniqueTime()
     {
-        string rndTime = times[Random.Range(0, times.Length)];
+        string randomTime = times[Random.Range(0, times.Length)];
 
-        if (!uniqueTime.Contains(rndTime))
+        if (!uniqueTime.Contains(randomTime))
         {
-           uniqueTime.Add(rndTime);
-            return rndTime;
+           uniqueTime.Add(randomTime);
+            return randomTime;
         }
         else
         {
